@@ -1,0 +1,11 @@
+namespace GPIOWrapper.Enums
+{
+    /// <summary>
+    /// Direction of a single pin.
+    /// </summary>
+    public enum GPIOBitState
+    {
+        Input,
+        Output
+    }
+}
