@@ -19,6 +19,7 @@ using CMP.Core.Windows.Session;
 
 
 using Point = System.Drawing.Point;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace QuaviRa.Forms
 {

@@ -3,7 +3,6 @@ using CMP.Core.Interfaces;
 using CMP.Core.Models.Camera;
 using CMP.Core.Models.Comparison;
 using CMP.Core.Models.Transform;
-using QuaviRa.ViewModels.CoordinateSystem;
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +12,7 @@ namespace QuaviRa.Helpers
     /// Dispose releases only the transformation and comparison results; the camera, scene, shapes
     /// and both images are left alive for their other holders.
     /// </summary>
-    public class SceneResult : IDisposable
+    public class SceneComparisonResult : IDisposable
     {
         public CMP.Core.Models.Camera.Camera? Camera { get; internal set; }
         public CMP.Core.Models.Camera.CameraScene? Scene { get; internal set; }
@@ -22,6 +21,7 @@ namespace QuaviRa.Helpers
 
         public IImage? Image { get; internal set; }
         public IImage? BigImage { get; internal set; }
+        public IImage? TrainImage { get; internal set; }
 
         public List<IShape>? Shapes { get; internal set; }
 

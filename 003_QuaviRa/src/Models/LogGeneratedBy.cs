@@ -1,0 +1,9 @@
+namespace QuaviRa.Models
+{
+    public enum LogGeneratedBy
+    {
+        Robot,
+        UI,
+        Role
+    }
+}

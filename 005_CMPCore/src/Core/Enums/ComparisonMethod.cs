@@ -1,0 +1,8 @@
+namespace CMP.Core.Enums
+{
+    public enum ComparisonMethod
+    {
+        PixelDifference,
+        DeepLearning
+    }
+}

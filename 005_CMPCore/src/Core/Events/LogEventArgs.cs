@@ -1,0 +1,9 @@
+using System;
+
+namespace CMP.Core.Events
+{
+    public class LogEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CMP.Core.Models.Shape
+{
+    /// <summary>
+    /// Points: the vertices.
+    /// </summary>
+    public class Polygon : ShapeBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace CMP.Core.Models.Transform
+{
+    public class Transformation
+    {
+        public PointF Scale { get; set; } = new PointF(1, 1);
+    }
+}

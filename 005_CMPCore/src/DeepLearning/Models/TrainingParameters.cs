@@ -1,0 +1,11 @@
+namespace CMP.DeepLearning.Models
+{
+    /// <summary>
+    /// Tolerance = largest mean absolute difference of a crop to the mean * ToleranceFactor + MinimumTolerance.
+    /// </summary>
+    public class TrainingParameters
+    {
+        public double ToleranceFactor { get; set; } = 1.5;
+        public double MinimumTolerance { get; set; } = 10;
+    }
+}

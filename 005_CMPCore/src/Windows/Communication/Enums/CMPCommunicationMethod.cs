@@ -1,0 +1,9 @@
+namespace CMP.Core.Windows.Communication.Enums
+{
+    public enum CMPCommunicationMethod
+    {
+        None,
+        TCP,
+        GPIO
+    }
+}

@@ -1,0 +1,13 @@
+namespace CMP.Core.Windows.Communication.Enums
+{
+    public enum CommunicationEventType
+    {
+        OpenFile,
+        Compare,
+        StartProcess,
+        TrainProcess,
+        ExitProgram,
+        GPIOStateChanged,
+        Status
+    }
+}

@@ -1,0 +1,8 @@
+namespace CMP.Core.Windows.Controls
+{
+    public enum GPIOBitPanelState
+    {
+        Off,
+        On
+    }
+}

@@ -1,0 +1,9 @@
+namespace CMP.Core.Windows.Enums
+{
+    public enum RedirectShapeResult
+    {
+        None,
+        ForceOk,
+        ForceError
+    }
+}

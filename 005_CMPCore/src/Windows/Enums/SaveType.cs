@@ -1,0 +1,8 @@
+namespace CMP.Core.Windows.Enums
+{
+    public enum SaveType
+    {
+        AllImages,
+        ErrorSimageImages
+    }
+}
