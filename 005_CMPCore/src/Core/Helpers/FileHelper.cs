@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace CMP.Core.Helpers
 {
@@ -7,14 +8,20 @@ namespace CMP.Core.Helpers
     /// </summary>
     public static class FileHelper
     {
+        /// <summary>
+        /// Creates the file (and its folder), overwriting an existing one; true when it exists afterwards.
+        /// </summary>
         public static bool CreateFile(string path, string content)
         {
-            throw new NotImplementedException();
+            var fullPath = GetFullPath(path);
+            Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
+            File.WriteAllText(fullPath, content);
+            return File.Exists(fullPath);
         }
 
         public static void WriteFileContent(string path, string content)
         {
-            throw new NotImplementedException();
+            File.WriteAllText(GetFullPath(path), content);
         }
 
         /// <summary>
@@ -22,7 +29,13 @@ namespace CMP.Core.Helpers
         /// </summary>
         public static string ReadFileContent(string path, string defaultContent)
         {
-            throw new NotImplementedException();
+            var fullPath = GetFullPath(path);
+            return File.Exists(fullPath) ? File.ReadAllText(fullPath) : defaultContent;
+        }
+
+        private static string GetFullPath(string path)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
         }
     }
 }

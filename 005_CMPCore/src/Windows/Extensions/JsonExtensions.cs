@@ -1,4 +1,8 @@
-using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json;
 
 namespace CMP.Core.Windows.Extensions
 {
@@ -7,22 +11,38 @@ namespace CMP.Core.Windows.Extensions
     /// </summary>
     public static class JsonExtensions
     {
+        private static readonly JsonSerializerSettings settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
+
         public static string ToJson(this object obj)
         {
-            throw new NotImplementedException();
-        }
-
-        public static T FromJson<T>(this string json)
-        {
-            throw new NotImplementedException();
+            return JsonConvert.SerializeObject(obj, settings);
         }
 
         /// <summary>
-        /// The CSV file at csvFilePath as an HTML table.
+        /// Default (null for a class) when json is empty.
+        /// </summary>
+        public static T FromJson<T>(this string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json, settings);
+        }
+
+        /// <summary>
+        /// The CSV file at csvFilePath as an HTML table: the first line as the header row, cells split at commas.
         /// </summary>
         public static string FromCSVFiletoHTMLTable(this string csvFilePath)
         {
-            throw new NotImplementedException();
+            var html = new StringBuilder("<table border=\"1\">");
+            var lines = File.ReadAllLines(csvFilePath).Where(x => x.Length > 0).ToList();
+            for (int i = 0; i < lines.Count; i++)
+            {
+                var tag = i == 0 ? "th" : "td";
+                html.Append("<tr>");
+                foreach (var cell in lines[i].Split(','))
+                    html.Append($"<{tag}>{WebUtility.HtmlEncode(cell)}</{tag}>");
+                html.Append("</tr>");
+            }
+            html.Append("</table>");
+            return html.ToString();
         }
     }
 }

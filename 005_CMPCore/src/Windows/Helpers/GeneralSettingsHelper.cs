@@ -1,15 +1,25 @@
-using System;
 using CMP.Core.Enums;
 using CMP.Core.Windows.Enums;
+using CMP.Core.Windows.Extensions;
 
 namespace CMP.Core.Windows.Helpers
 {
     public static class GeneralSettingsHelper
     {
+        private static GeneralSettings settings;
+
         /// <summary>
         /// The stored settings object (loaded at first use).
         /// </summary>
-        public static GeneralSettings Settings => throw new NotImplementedException();
+        public static GeneralSettings Settings
+        {
+            get
+            {
+                if (settings == null)
+                    settings = AppSettingsHelper.Get(SettingOption.CMP_GENERAL_SETTINGS, "").FromJson<GeneralSettings>() ?? new GeneralSettings();
+                return settings;
+            }
+        }
 
         public static bool ShowLogWindow => Settings.ShowLogWindow;
         public static string ProjectsDirectory => Settings.ProjectsDirectory;
@@ -18,13 +28,21 @@ namespace CMP.Core.Windows.Helpers
         public static int MaxImageWidth
         {
             get { return Settings.MaxImageWidth; }
-            set { throw new NotImplementedException(); }
+            set
+            {
+                Settings.MaxImageWidth = value;
+                Save();
+            }
         }
 
         public static int MaxImageHeight
         {
             get { return Settings.MaxImageHeight; }
-            set { throw new NotImplementedException(); }
+            set
+            {
+                Settings.MaxImageHeight = value;
+                Save();
+            }
         }
 
         public static bool SelectGoodReferanceInDefineMode => Settings.SelectGoodReferanceInDefineMode;
@@ -43,5 +61,10 @@ namespace CMP.Core.Windows.Helpers
         public static bool CountErrorsComparisons => Settings.CountErrorsComparisons;
         public static bool PlaySound => Settings.PlaySound;
         public static string AdminPassword => Settings.AdminPassword;
+
+        private static void Save()
+        {
+            AppSettingsHelper.Set(SettingOption.CMP_GENERAL_SETTINGS, Settings.ToJson());
+        }
     }
 }
