@@ -1,5 +1,9 @@
 using System;
 using System.Threading.Tasks;
+using CMP.Core.Helpers;
+using CMP.Core.Windows.Enums;
+using CMP.Core.Windows.Extensions;
+using CMP.Core.Windows.Session;
 
 namespace CMP.Core.Windows.Helpers
 {
@@ -8,6 +12,16 @@ namespace CMP.Core.Windows.Helpers
     /// </summary>
     public static class WorkingFileHelper
     {
+        private static string filePath = AppSettingsHelper.Get(SettingOption.LastProjectFilePath, "");
+        /// <summary>
+        /// The session JSON last loaded from or saved to the working file (null: not saved to it yet).
+        /// </summary>
+        private static string fileJson;
+        /// <summary>
+        /// False until fileJson is known; it is then read from the working file.
+        /// </summary>
+        private static bool fileJsonKnown;
+
         /// <summary>
         /// Raised with the new path as sender.
         /// </summary>
@@ -16,14 +30,17 @@ namespace CMP.Core.Windows.Helpers
         /// <summary>
         /// Null or empty when there is no working file.
         /// </summary>
-        public static string FilePath => throw new NotImplementedException();
+        public static string FilePath => filePath;
 
         /// <summary>
         /// Sets FilePath; with isOpened false the session counts as not yet saved to that file.
         /// </summary>
         public static void SetFilePath(string path, bool isOpened)
         {
-            throw new NotImplementedException();
+            filePath = path;
+            fileJson = null;
+            fileJsonKnown = !isOpened;
+            FilePathChanged?.Invoke(path, EventArgs.Empty);
         }
 
         /// <summary>
@@ -32,7 +49,12 @@ namespace CMP.Core.Windows.Helpers
         /// </summary>
         public static bool IsFileChanged()
         {
-            throw new NotImplementedException();
+            var content = Session.Session.Content;
+            if (string.IsNullOrEmpty(FilePath))
+                return content.Cameras.Count > 0;
+            if (!fileJsonKnown)
+                SetFileJson((FileHelper.ReadFileContent(FilePath, "").FromJson<SessionContent>() ?? new SessionContent()).ToJson());
+            return content.ToJson() != fileJson;
         }
 
         /// <summary>
@@ -40,15 +62,37 @@ namespace CMP.Core.Windows.Helpers
         /// </summary>
         public static bool SaveFileTo(string path)
         {
-            throw new NotImplementedException();
+            try
+            {
+                var json = Session.Session.Content.ToJson();
+                FileHelper.WriteFileContent(path, json);
+                if (path == FilePath)
+                    SetFileJson(json);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                DebugLogHelper.LogException(ex);
+                return false;
+            }
         }
 
         /// <summary>
-        /// SaveFileTo on a Task, then onDone(ok) on the UI thread.
+        /// SaveFileTo on a Task, then onDone(ok) on the calling (UI) thread.
         /// </summary>
-        public static Task SaveFileToAsync(string path, Action<bool> onDone)
+        public static async Task SaveFileToAsync(string path, Action<bool> onDone)
         {
-            throw new NotImplementedException();
+            var ok = await Task.Run(() => SaveFileTo(path));
+            onDone?.Invoke(ok);
+        }
+
+        /// <summary>
+        /// Called by the session with the JSON it has just loaded from the working file.
+        /// </summary>
+        internal static void SetFileJson(string json)
+        {
+            fileJson = json;
+            fileJsonKnown = true;
         }
     }
 }
