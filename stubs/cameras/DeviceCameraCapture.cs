@@ -1,51 +1,26 @@
 // Stand-in for the camera devices these machines lack (Normal, uEye and Canon cameras): a grey 640x480 frame
 // with the camera's name and the frame number drawn, every 100 ms.
-using System;
-using CMP.Core.Interfaces;
-using CMP.Core.Windows.Interfaces;
+using System.Drawing;
+using System.Drawing.Imaging;
 
 namespace CMP.Core.Windows.Captures
 {
-    public class DeviceCameraCapture : ICameraCapture
+    public class DeviceCameraCapture : CameraCaptureBase
     {
-        private readonly CMP.Core.Models.Camera.Camera camera;
-
-        public DeviceCameraCapture(CMP.Core.Models.Camera.Camera camera)
+        public DeviceCameraCapture(CMP.Core.Models.Camera.Camera camera) : base(camera)
         {
-            this.camera = camera;
         }
 
-        public IImage Image => throw new NotImplementedException();
-
-        public IImage SmallImage => throw new NotImplementedException();
-
-        public int FramesCount => throw new NotImplementedException();
-
-        public int BitSize => 24;
-
-        public void Start()
+        protected override Image ReadFrame(int step)
         {
-            throw new NotImplementedException();
-        }
-
-        public void Stop()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void Play()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void Pause()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void Step(int frames)
-        {
-            throw new NotImplementedException();
+            var image = new Bitmap(640, 480, PixelFormat.Format24bppRgb);
+            using (var g = Graphics.FromImage(image))
+            using (var font = new Font(FontFamily.GenericSansSerif, 20))
+            {
+                g.Clear(Color.Gray);
+                g.DrawString($"{Camera.Name} #{FramesCount + 1}", font, Brushes.White, 10, 10);
+            }
+            return image;
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
-using CMP.Core.Interfaces;
-using CMP.Core.Windows.Interfaces;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using CMP.Core.Enums;
 
 namespace CMP.Core.Windows.Captures
 {
@@ -8,46 +11,119 @@ namespace CMP.Core.Windows.Captures
     /// Virtual cameras: the image files of the folder Camera.Source, by name, one every 100 ms, cycling.
     /// Video_File cameras: frames of the file Camera.Source decoded by ffmpeg through a pipe, looping.
     /// </summary>
-    public class ImageFolderCapture : ICameraCapture
+    public class ImageFolderCapture : CameraCaptureBase
     {
-        private readonly CMP.Core.Models.Camera.Camera camera;
+        private static readonly string[] imageExtensions = { ".bmp", ".jpg", ".jpeg", ".png", ".gif", ".tif", ".tiff" };
+        private string[] files;
+        private Process ffmpeg;
+        /// <summary>
+        /// The current file, or the current frame of the video since the decoder started.
+        /// </summary>
+        private int index = -1;
 
-        public ImageFolderCapture(CMP.Core.Models.Camera.Camera camera)
+        public ImageFolderCapture(CMP.Core.Models.Camera.Camera camera) : base(camera)
         {
-            this.camera = camera;
         }
 
-        public IImage Image => throw new NotImplementedException();
-
-        public IImage SmallImage => throw new NotImplementedException();
-
-        public int FramesCount => throw new NotImplementedException();
-
-        public int BitSize => 24;
-
-        public void Start()
+        protected override void Open()
         {
-            throw new NotImplementedException();
+            if (Camera.CameraType == CameraType.Virtual)
+                files = Directory.GetFiles(Camera.Source).Where(x => imageExtensions.Contains(Path.GetExtension(x).ToLower())).OrderBy(x => x).ToArray();
         }
 
-        public void Stop()
+        protected override void Close()
         {
-            throw new NotImplementedException();
+            StopDecoder();
         }
 
-        public void Play()
+        protected override Image ReadFrame(int step)
         {
-            throw new NotImplementedException();
+            if (Camera.CameraType != CameraType.Virtual)
+                return ReadVideoFrame(step);
+            if (files.Length == 0)
+                return null;
+            index = ((index + step) % files.Length + files.Length) % files.Length;
+            return System.Drawing.Image.FromFile(files[index]);
         }
 
-        public void Pause()
+        /// <summary>
+        /// A step back restarts the decoder and reads up to the wanted frame; the end of the file starts it again.
+        /// </summary>
+        private Image ReadVideoFrame(int step)
         {
-            throw new NotImplementedException();
+            var target = index + step;
+            if (ffmpeg == null || target <= index)
+            {
+                StartDecoder();
+                target = Math.Max(0, target);
+            }
+            Image image = null;
+            while (index < target)
+            {
+                image?.Dispose();
+                image = ReadBitmap();
+                if (image == null)
+                {
+                    if (index < 0)
+                        return null;
+                    StartDecoder();
+                    target = 0;
+                    continue;
+                }
+                index++;
+            }
+            return image;
         }
 
-        public void Step(int frames)
+        private void StartDecoder()
         {
-            throw new NotImplementedException();
+            StopDecoder();
+            ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", $"-v error -nostdin -i \"{Camera.Source}\" -f image2pipe -c:v bmp -")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                CreateNoWindow = true
+            });
+            index = -1;
+        }
+
+        private void StopDecoder()
+        {
+            if (ffmpeg == null)
+                return;
+            if (!ffmpeg.HasExited)
+                ffmpeg.Kill();
+            ffmpeg.Dispose();
+            ffmpeg = null;
+        }
+
+        /// <summary>
+        /// The next BMP of ffmpeg's output (its file size is at byte 2 of the header); null at the end.
+        /// </summary>
+        private Image ReadBitmap()
+        {
+            var stream = ffmpeg.StandardOutput.BaseStream;
+            var header = new byte[14];
+            if (!ReadBytes(stream, header, 0, header.Length))
+                return null;
+            var data = new byte[BitConverter.ToInt32(header, 2)];
+            Array.Copy(header, data, header.Length);
+            if (!ReadBytes(stream, data, header.Length, data.Length - header.Length))
+                return null;
+            return new Bitmap(new MemoryStream(data));
+        }
+
+        private static bool ReadBytes(Stream stream, byte[] buffer, int offset, int count)
+        {
+            while (count > 0)
+            {
+                var read = stream.Read(buffer, offset, count);
+                if (read == 0)
+                    return false;
+                offset += read;
+                count -= read;
+            }
+            return true;
         }
     }
 }
