@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using CMP.Core.Windows.Communication.Enums;
 
 namespace CMP.Core.Windows.Communication
@@ -14,6 +15,7 @@ namespace CMP.Core.Windows.Communication
         /// Role number -> delay in ms before comparing it.
         /// </summary>
         public Dictionary<int, int> DelaysBeforeCompareRoles { get; set; } = new Dictionary<int, int>();
+        [TypeConverter(typeof(ExpandableObjectConverter))]
         public MoldOverGPIOSettings MoldOverGPIOSettings { get; set; } = new MoldOverGPIOSettings();
 
         /// <summary>
