@@ -21,7 +21,7 @@ using System.Threading.Tasks;
 using Xunit;
 using CMPSession = CMP.Core.Windows.Session.Session;
 
-namespace Tests.Session
+namespace Tests.SessionFiles
 {
     /// <summary>
     /// The static session, the working file and the captures, with project files, image folders and videos in a temp
