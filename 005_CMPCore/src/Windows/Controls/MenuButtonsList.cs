@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using CMP.Core.Windows.Extensions;
 
 namespace CMP.Core.Windows.Controls
 {
@@ -26,14 +27,36 @@ namespace CMP.Core.Windows.Controls
             public Image Image { get; }
         }
 
+        private readonly FlowLayoutPanel panelButtons = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, Margin = new Padding(0) };
+        private List<MenuButton> menuButtons = new List<MenuButton>();
+
         public MenuButtonsList()
         {
+            Controls.Add(panelButtons);
         }
 
         public List<MenuButton> MenuButtons
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return menuButtons; }
+            set
+            {
+                menuButtons = value;
+                panelButtons.DisposeContentOnly();
+                value.ForEach(x =>
+                {
+                    var button = new ExtendedButton
+                    {
+                        Text = x.Text.T(),
+                        Image = x.Image,
+                        BackColor = x.Color,
+                        TextImageRelation = TextImageRelation.ImageBeforeText,
+                        Size = new Size(125, Height),
+                        Margin = new Padding(0, 0, 1, 0)
+                    };
+                    button.Click += (s, e) => x.OnClick();
+                    panelButtons.Controls.Add(button);
+                });
+            }
         }
     }
 }

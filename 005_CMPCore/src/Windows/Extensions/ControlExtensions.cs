@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 
 namespace CMP.Core.Windows.Extensions
@@ -10,25 +12,31 @@ namespace CMP.Core.Windows.Extensions
         /// </summary>
         public static string T(this string text, params object[] args)
         {
-            throw new NotImplementedException();
+            if (args == null || args.Length == 0)
+                return text;
+            return string.Format(text, args);
         }
 
         /// <summary>
-        /// Runs action on the control's UI thread (Invoke when required).
+        /// Runs action on the control's UI thread. From another thread it is posted (BeginInvoke) rather than awaited,
+        /// so a Parallel.ForEach worker never waits for a UI thread that is itself waiting for the loop.
         /// </summary>
         public static void EmptyAction(this Control control, Action<Control> action)
         {
-            throw new NotImplementedException();
+            if (control.InvokeRequired)
+                control.BeginInvoke(action, control);
+            else
+                action(control);
         }
 
         public static void ParameterAction<TParam>(this Control control, TParam parameter, Action<Control, TParam> action)
         {
-            throw new NotImplementedException();
+            control.EmptyAction(c => action(c, parameter));
         }
 
         public static void CloseFormAction(this Form form)
         {
-            throw new NotImplementedException();
+            form.EmptyAction(f => ((Form)f).Close());
         }
 
         /// <summary>
@@ -36,7 +44,8 @@ namespace CMP.Core.Windows.Extensions
         /// </summary>
         public static void DisposeContentOnly(this Control control)
         {
-            throw new NotImplementedException();
+            foreach (var c in control.Controls.Cast<Control>().ToList())
+                c.Dispose();
         }
 
         /// <summary>
@@ -44,7 +53,8 @@ namespace CMP.Core.Windows.Extensions
         /// </summary>
         public static string MD5(this string text)
         {
-            throw new NotImplementedException();
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
         }
     }
 }

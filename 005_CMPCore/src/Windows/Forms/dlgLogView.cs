@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 using CMP.Core.Events;
 
 namespace CMP.Core.Windows.Forms
@@ -8,9 +10,32 @@ namespace CMP.Core.Windows.Forms
     /// </summary>
     public class dlgLogView : dlgBase
     {
+        private static dlgLogView view;
+        private TextBox textBoxLog;
+
+        private dlgLogView()
+        {
+            InitializeComponent();
+            TranslateForm();
+        }
+
         public static void AppendLog(LogEventArgs e)
         {
-            throw new NotImplementedException();
+            if (view == null || view.IsDisposed)
+            {
+                view = new dlgLogView();
+                view.Show();
+            }
+            view.textBoxLog.AppendText(e.Message + Environment.NewLine);
+        }
+
+        private void InitializeComponent()
+        {
+            textBoxLog = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, BackColor = Color.White };
+            Text = "Log";
+            ClientSize = new Size(640, 360);
+            StartPosition = FormStartPosition.CenterScreen;
+            Controls.Add(textBoxLog);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using CMP.Core.Windows.Controls;
+using CMP.Core.Windows.Extensions;
+using CMP.Core.Windows.Helpers;
 
 namespace CMP.Core.Windows.Forms
 {
@@ -9,8 +12,14 @@ namespace CMP.Core.Windows.Forms
     /// </summary>
     public class frmBase : Form
     {
+        private bool accessGranted;
+
         public frmBase()
         {
+            Font = new Font("Arial", 9F);
+            MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            Controls.Add(Header);
         }
 
         public FormHeader Header { get; } = new FormHeader();
@@ -30,17 +39,24 @@ namespace CMP.Core.Windows.Forms
         /// </summary>
         public void TranslateForm()
         {
-            throw new NotImplementedException();
+            Translate(this);
+        }
+
+        internal static void Translate(Control control)
+        {
+            control.Text = control.Text.T();
+            foreach (Control c in control.Controls)
+                Translate(c);
         }
 
         public void ShowMinimizeBox()
         {
-            throw new NotImplementedException();
+            MinimizeBox = true;
         }
 
         public void ShowSupportButton()
         {
-            throw new NotImplementedException();
+            Header.SupportButton.Visible = true;
         }
 
         /// <summary>
@@ -49,7 +65,45 @@ namespace CMP.Core.Windows.Forms
         /// </summary>
         public bool AllowAccess(bool alwaysAsk)
         {
-            throw new NotImplementedException();
+            if (string.IsNullOrEmpty(GeneralSettingsHelper.AdminPassword) || (accessGranted && !alwaysAsk))
+                return true;
+            var value = dlgGetValue.GetValue("Access".T(), "Enter the admin password".T(), "", true);
+            var allowed = value != null && value.MD5() == GeneralSettingsHelper.AdminPassword;
+            if (allowed && !alwaysAsk)
+                accessGranted = true;
+            return allowed;
+        }
+
+        /// <summary>
+        /// Keeps the header last, so it docks first: at the top, above every control added later.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            Controls.SetChildIndex(Header, Controls.Count - 1);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Header.Text = Text;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (NeedPassword && !AllowAccess(false))
+            {
+                DisableCloseEvents = false;
+                Close();
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (DisableCloseEvents && e.CloseReason == CloseReason.UserClosing)
+                e.Cancel = true;
         }
     }
 }
