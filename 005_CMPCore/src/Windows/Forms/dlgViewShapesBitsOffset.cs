@@ -14,7 +14,7 @@ namespace CMP.Core.Windows.Forms
         {
             var listViewShapes = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, GridLines = true };
             foreach (var column in new[] { "Shape", "Camera", "Scene", "Byte", "Bit" })
-                listViewShapes.Columns.Add(column, column.Length > 4 ? 150 : 60);
+                listViewShapes.Columns.Add(column, column.Length > 4 ? 130 : 55);
             listViewShapes.Items.AddRange((from camera in Session.Session.Content.Cameras
                                            from scene in camera.Scenes
                                            from shape in scene.Shapes
