@@ -1,4 +1,5 @@
 using CMP.Core.Interfaces;
+using Newtonsoft.Json;
 
 namespace CMP.Core.Models.Camera
 {
@@ -7,10 +8,28 @@ namespace CMP.Core.Models.Camera
     /// </summary>
     public class SceneImageData
     {
-        public IImage Image { get; set; }
+        private IImage image;
+        private GreyImage grey;
+
+        [JsonConverter(typeof(ImageJsonConverter))]
+        public IImage Image
+        {
+            get { return image; }
+            set
+            {
+                image = value;
+                grey = null;
+            }
+        }
+
         /// <summary>
         /// The brightest grey value of Image.
         /// </summary>
         public int PixelMaxValue { get; set; }
+
+        /// <summary>
+        /// The grey values of Image, read once.
+        /// </summary>
+        internal GreyImage Grey => grey ?? (grey = new GreyImage(image));
     }
 }

@@ -18,5 +18,13 @@ namespace CMP.Core.Models.Comparison
         /// </summary>
         public byte[] ModelMeanImage { get; set; }
         public double ModelTolerance { get; set; }
+
+        /// <summary>
+        /// A copy that shares the model crop (training replaces it, never changes it).
+        /// </summary>
+        public CMPSetting Clone()
+        {
+            return (CMPSetting)MemberwiseClone();
+        }
     }
 }

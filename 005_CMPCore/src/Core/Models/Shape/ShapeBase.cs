@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using CMP.Core.Interfaces;
 using Newtonsoft.Json;
 
@@ -26,26 +28,52 @@ namespace CMP.Core.Models.Shape
         public int Rows { get; set; } = 1;
         public List<int> DeletedCells { get; set; } = new List<int>();
 
+        /// <summary>
+        /// The box around Points.
+        /// </summary>
         [JsonIgnore]
-        public virtual System.Drawing.Rectangle Bounds => throw new NotImplementedException();
+        public virtual System.Drawing.Rectangle Bounds
+        {
+            get
+            {
+                if (Points.Count == 0)
+                    return System.Drawing.Rectangle.Empty;
+                int left = Points.Min(p => p.X), top = Points.Min(p => p.Y);
+                return new System.Drawing.Rectangle(left, top, Points.Max(p => p.X) - left, Points.Max(p => p.Y) - top);
+            }
+        }
 
         [JsonIgnore]
-        public virtual CPoint Center => throw new NotImplementedException();
+        public virtual CPoint Center
+        {
+            get
+            {
+                var b = Bounds;
+                return new CPoint() { X = b.X + b.Width / 2, Y = b.Y + b.Height / 2 };
+            }
+        }
 
         /// <summary>
         /// Too few points to make the shape.
         /// </summary>
         [JsonIgnore]
-        public virtual bool IsEmpty => throw new NotImplementedException();
+        public virtual bool IsEmpty => Points.Count < 2;
 
         public virtual bool Contains(CPoint p)
         {
-            throw new NotImplementedException();
+            return !IsEmpty && Bounds.Contains(p.ToPoint());
         }
 
         public List<System.Drawing.Rectangle> BoundRectangles(int margin)
         {
-            throw new NotImplementedException();
+            var b = Bounds;
+            int cx = b.X + b.Width / 2, cy = b.Y + b.Height / 2;
+            var centres = new[]
+            {
+                new Point(b.Left, b.Top), new Point(cx, b.Top), new Point(b.Right, b.Top), new Point(b.Right, cy),
+                new Point(b.Right, b.Bottom), new Point(cx, b.Bottom), new Point(b.Left, b.Bottom), new Point(b.Left, cy)
+            };
+            return centres.Select(c => new System.Drawing.Rectangle(c.X - margin, c.Y - margin, 2 * margin, 2 * margin)).ToList();
         }
 
         /// <summary>
@@ -53,7 +81,11 @@ namespace CMP.Core.Models.Shape
         /// </summary>
         public IShape Clone()
         {
-            throw new NotImplementedException();
+            var s = (ShapeBase)MemberwiseClone();
+            s.Points = Points.Select(p => new CPoint() { X = p.X, Y = p.Y }).ToList();
+            s.DeletedCells = new List<int>(DeletedCells);
+            s.ComparisonSettings = new ShapeComparisonSettings() { Settings = ComparisonSettings.Settings.Select(x => x.Clone()).ToList() };
+            return s;
         }
 
         public override string ToString()
