@@ -55,26 +55,27 @@ namespace Tests.Core
 
         internal static CameraScene Scene(params IShape[] shapes)
         {
-            var scene = new CameraScene("Scene", 1, Frame());
-            shapes.ToList().ForEach(scene.AddShape);
-            return scene;
+            using (var image = Frame())
+            {
+                var scene = new CameraScene("Scene", 1, image);
+                shapes.ToList().ForEach(scene.AddShape);
+                return scene;
+            }
         }
 
         /// <summary>
         /// Runs one comparison and waits for it; the frame is disposed afterwards, as the callers may.
         /// </summary>
         internal static List<ShapeCMPResult> Compare(CameraScene scene, IImage frame, bool selectGoodReferance = false,
-            ReferanceSelectionMethod method = ReferanceSelectionMethod.WholeImage)
+            ReferanceSelectionMethod method = ReferanceSelectionMethod.WholeImage, Action<string, int> selectedReferance = null)
         {
             var done = new TaskCompletionSource<CameraScene>();
-            scene.Compare(frame, selectGoodReferance, (s, big, captured) => done.SetResult(s), true, method, (name, index) => LastIndex = index);
+            scene.Compare(frame, selectGoodReferance, (s, big, captured) => done.SetResult(s), true, method, selectedReferance);
             frame.Dispose();
             Assert.True(done.Task.Wait(10000));
             Assert.Same(scene, done.Task.Result);
             return scene.LastShapesComparisonResults();
         }
-
-        static int LastIndex;
 
         static bool Error(List<ShapeCMPResult> results, int number) => results.Single(x => x.ShapeNumber == number).Error;
 
@@ -102,13 +103,14 @@ namespace Tests.Core
                 scene.AddAlternativeImage(a);
                 scene.AddAlternativeImage(b);
             }
+            int index = -1;
             foreach (var method in new[] { ReferanceSelectionMethod.WholeImage, ReferanceSelectionMethod.Shapes })
             {
-                Assert.DoesNotContain(Compare(scene, Frame(change: Patch(65, 92)), true, method), x => x.Error);
-                Assert.Equal(2, LastIndex);
+                Assert.DoesNotContain(Compare(scene, Frame(change: Patch(65, 92)), true, method, (name, i) => index = i), x => x.Error);
+                Assert.Equal(2, index);
             }
-            Assert.True(Error(Compare(scene, Frame(change: Patch(65, 92))), 2));
-            Assert.Equal(0, LastIndex);
+            Assert.True(Error(Compare(scene, Frame(change: Patch(65, 92)), selectedReferance: (name, i) => index = i), 2));
+            Assert.Equal(0, index);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace CMP.Core.Models
     /// <summary>
     /// Writes an IImage as a base64 PNG string and reads it back as a BitmapImage.
     /// </summary>
-    public class ImageJsonConverter : JsonConverter
+    internal class ImageJsonConverter : JsonConverter
     {
         public override bool CanConvert(Type objectType)
         {
