@@ -31,14 +31,15 @@ namespace CMP.Core.Windows.Controls
         }
 
         /// <summary>
-        /// Set stores a copy.
+        /// Set stores a copy, in 32 bits: Mono's double buffer draws nothing of a 24-bit image at 1:1.
         /// </summary>
         public IImage Image
         {
             set
             {
                 picture?.Dispose();
-                picture = value?.SystemImage;
+                using (var image = value?.SystemImage)
+                    picture = image == null ? null : new Bitmap(image);
                 Invalidate();
             }
         }
