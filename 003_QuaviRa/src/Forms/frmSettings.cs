@@ -248,6 +248,9 @@ namespace QuaviRa.Forms
             tabPageRoles.Name = "tabPageRoles";
             tabPageRoles.Text = "Roles";
             propertyGridGeneral.Dock = propertyGridCommunication.Dock = propertyGridEmail.Dock = DockStyle.Fill;
+            propertyGridGeneral.Name = "propertyGridGeneral";
+            propertyGridCommunication.Name = "propertyGridCommunication";
+            propertyGridEmail.Name = "propertyGridEmail";
             // tableLayoutPanelRoles
             tableLayoutPanelRoles.ColumnCount = 3;
             tableLayoutPanelRoles.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 220F));
