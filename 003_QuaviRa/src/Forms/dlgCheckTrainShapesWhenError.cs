@@ -32,7 +32,6 @@ namespace QuaviRa.Forms
             chkTrainErrorShapes = new CheckBox();
             btnOK = new ExtendedButton();
             btnCancel = new ExtendedButton();
-            tableLayoutPanel1.SuspendLayout();
             SuspendLayout();
             // tableLayoutPanel1
             tableLayoutPanel1.ColumnCount = 2;
@@ -50,10 +49,8 @@ namespace QuaviRa.Forms
             tableLayoutPanel1.SetColumnSpan(chkTrainErrorShapes, 2);
             tableLayoutPanel1.Dock = DockStyle.Fill;
             tableLayoutPanel1.Location = new System.Drawing.Point(1, 31);
-            tableLayoutPanel1.Name = "tableLayoutPanel1";
             // lblMessage
             lblMessage.Dock = DockStyle.Fill;
-            lblMessage.Name = "lblMessage";
             lblMessage.Text = "Some shapes failed the comparison. OK continues and counts this part as Ok; Cancel keeps the error.";
             lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // chkTrainErrorShapes
@@ -68,7 +65,6 @@ namespace QuaviRa.Forms
             // btnCancel
             btnCancel.DialogResult = DialogResult.Cancel;
             btnCancel.Dock = DockStyle.Fill;
-            btnCancel.Name = "btnCancel";
             btnCancel.Text = "Cancel";
             // dlgCheckTrainShapesWhenError
             AcceptButton = btnOK;
@@ -78,7 +74,6 @@ namespace QuaviRa.Forms
             Name = "dlgCheckTrainShapesWhenError";
             Text = "Comparison error";
             Controls.SetChildIndex(tableLayoutPanel1, 0);
-            tableLayoutPanel1.ResumeLayout(false);
             ResumeLayout(false);
         }
     }

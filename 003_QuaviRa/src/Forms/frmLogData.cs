@@ -77,8 +77,6 @@ namespace QuaviRa.Forms
             tableLayoutPanel1 = new TableLayoutPanel();
             dateTimePickerDay = new DateTimePicker();
             dataGridViewLog = new DataGridView();
-            tableLayoutPanel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)dataGridViewLog).BeginInit();
             SuspendLayout();
             // tableLayoutPanel1
             tableLayoutPanel1.ColumnCount = 1;
@@ -90,7 +88,6 @@ namespace QuaviRa.Forms
             tableLayoutPanel1.Controls.Add(dataGridViewLog, 0, 1);
             tableLayoutPanel1.Dock = DockStyle.Fill;
             tableLayoutPanel1.Location = new System.Drawing.Point(0, 30);
-            tableLayoutPanel1.Name = "tableLayoutPanel1";
             // dateTimePickerDay
             dateTimePickerDay.Format = DateTimePickerFormat.Short;
             dateTimePickerDay.Name = "dateTimePickerDay";
@@ -110,8 +107,6 @@ namespace QuaviRa.Forms
             Name = "frmLogData";
             Text = "Data log";
             Controls.SetChildIndex(tableLayoutPanel1, 0);
-            tableLayoutPanel1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)dataGridViewLog).EndInit();
             ResumeLayout(false);
         }
     }

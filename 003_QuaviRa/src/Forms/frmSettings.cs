@@ -211,11 +211,6 @@ namespace QuaviRa.Forms
             colRedirectShapeResult = new DataGridViewComboBoxColumn();
             colExpression = new DataGridViewTextBoxColumn();
             btnSave = new ExtendedButton();
-            tableLayoutPanel1.SuspendLayout();
-            tabControl1.SuspendLayout();
-            tableLayoutPanelRoles.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)numRoleNumber).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)dataGridViewConverters).BeginInit();
             SuspendLayout();
             // tableLayoutPanel1
             tableLayoutPanel1.ColumnCount = 1;
@@ -227,7 +222,6 @@ namespace QuaviRa.Forms
             tableLayoutPanel1.Controls.Add(btnSave, 0, 1);
             tableLayoutPanel1.Dock = DockStyle.Fill;
             tableLayoutPanel1.Location = new System.Drawing.Point(0, 30);
-            tableLayoutPanel1.Name = "tableLayoutPanel1";
             // tabControl1
             tabControl1.Controls.Add(tabPageGeneral);
             tabControl1.Controls.Add(tabPageCommunication);
@@ -236,21 +230,15 @@ namespace QuaviRa.Forms
             tabControl1.Dock = DockStyle.Fill;
             tabControl1.Name = "tabControl1";
             tabPageGeneral.Controls.Add(propertyGridGeneral);
-            tabPageGeneral.Name = "tabPageGeneral";
             tabPageGeneral.Text = "General";
             tabPageCommunication.Controls.Add(propertyGridCommunication);
-            tabPageCommunication.Name = "tabPageCommunication";
             tabPageCommunication.Text = "Communication";
             tabPageEmail.Controls.Add(propertyGridEmail);
-            tabPageEmail.Name = "tabPageEmail";
             tabPageEmail.Text = "Email";
             tabPageRoles.Controls.Add(tableLayoutPanelRoles);
-            tabPageRoles.Name = "tabPageRoles";
             tabPageRoles.Text = "Roles";
             propertyGridGeneral.Dock = propertyGridCommunication.Dock = propertyGridEmail.Dock = DockStyle.Fill;
-            propertyGridGeneral.Name = "propertyGridGeneral";
             propertyGridCommunication.Name = "propertyGridCommunication";
-            propertyGridEmail.Name = "propertyGridEmail";
             // tableLayoutPanelRoles
             tableLayoutPanelRoles.ColumnCount = 3;
             tableLayoutPanelRoles.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 220F));
@@ -274,20 +262,16 @@ namespace QuaviRa.Forms
             tableLayoutPanelRoles.Controls.Add(dataGridViewConverters, 2, 3);
             tableLayoutPanelRoles.SetRowSpan(listBoxRoles, 4);
             tableLayoutPanelRoles.Dock = DockStyle.Fill;
-            tableLayoutPanelRoles.Name = "tableLayoutPanelRoles";
             // listBoxRoles
             listBoxRoles.Dock = DockStyle.Fill;
-            listBoxRoles.Name = "listBoxRoles";
             listBoxRoles.SelectedIndexChanged += listBoxRoles_SelectedIndexChanged;
             // flowLayoutPanelRoleButtons
             flowLayoutPanelRoleButtons.Controls.Add(btnAddRole);
             flowLayoutPanelRoleButtons.Controls.Add(btnRemoveRole);
             flowLayoutPanelRoleButtons.Dock = DockStyle.Fill;
-            flowLayoutPanelRoleButtons.Name = "flowLayoutPanelRoleButtons";
             btnAddRole.Name = "btnAddRole";
             btnAddRole.Text = "Add";
             btnAddRole.Click += btnAddRole_Click;
-            btnRemoveRole.Name = "btnRemoveRole";
             btnRemoveRole.Text = "Remove";
             btnRemoveRole.Click += btnRemoveRole_Click;
             // role name, number, scenes and converters
@@ -325,11 +309,6 @@ namespace QuaviRa.Forms
             Name = "frmSettings";
             Text = "Settings";
             Controls.SetChildIndex(tableLayoutPanel1, 0);
-            tableLayoutPanel1.ResumeLayout(false);
-            tabControl1.ResumeLayout(false);
-            tableLayoutPanelRoles.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)numRoleNumber).EndInit();
-            ((System.ComponentModel.ISupportInitialize)dataGridViewConverters).EndInit();
             ResumeLayout(false);
         }
     }
