@@ -8,11 +8,12 @@ using CMP.Core.Windows.Enums;
 using CMP.Core.Windows.Extensions;
 using CMP.Core.Windows.Helpers;
 using CMP.Core.Windows.Models;
-using CMP.Core.Windows.Session;
+using CMPSession = CMP.Core.Windows.Session.Session;
 using QuaviRa.Forms;
 using QuaviRa.Helpers;
 using QuaviRa.Models;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -47,31 +48,37 @@ namespace Tests.QuaviRa
         private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         /// <summary>
-        /// Runs body on its own thread with the WinForms synchronization context, so awaits inside the forms come back to
-        /// it while WaitFor pumps messages.
+        /// Mono's WindowsFormsSynchronizationContext posts to the thread that used WinForms first in the process, so a
+        /// form's awaits come back through this queue instead, run by WaitFor on the form's own thread.
         /// </summary>
-        private static void OnUIThread(Action body)
+        private class UIQueue : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue(() => d(state));
+
+            public void WaitFor(Func<bool> done)
+            {
+                var end = DateTime.Now.AddSeconds(30);
+                while (!done() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    while (posted.TryDequeue(out var action)) action();
+                    Thread.Sleep(10);
+                }
+            }
+        }
+
+        private static void OnNewThread(Action body)
         {
             Exception error = null;
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 try { body(); } catch (Exception e) { error = e; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            var end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         [Fact]
@@ -160,28 +167,25 @@ namespace Tests.QuaviRa
             scene.Shapes.Add(shape);
             var camera = new CMP.Core.Models.Camera.Camera() { Name = "Settings camera", Number = 90, CameraType = CameraType.Normal };
             camera.Scenes.Add(scene);
-            Session.Content.Cameras.Add(camera);
-            CommunicationSettings communication = null;
-            OnUIThread(() =>
+            CMPSession.Content.Cameras.Add(camera);
+            CommunicationSettings communication;
+            using (var frm = new frmSettings())
             {
-                using (var frm = new frmSettings())
-                {
-                    frm.Show();
-                    communication = (CommunicationSettings)Find<PropertyGrid>(frm, "propertyGridCommunication").SelectedObject;
-                    communication.MoldOverGPIOSettings.StandbyModePsw = "1234";
-                    Find<TabControl>(frm, "tabControl1").SelectedIndex = 3;
-                    Application.DoEvents();
-                    Find<Button>(frm, "btnAddRole").PerformClick();
-                    Find<TextBox>(frm, "txtRoleName").Text = "Settings role";
-                    Find<NumericUpDown>(frm, "numRoleNumber").Value = 91;
-                    var scenes = Find<CheckedListBox>(frm, "checkedListBoxScenes");
-                    scenes.SetItemChecked(scenes.Items.Count - 1, true);
-                    Find<DataGridView>(frm, "dataGridViewConverters").Rows.Add("901", "ForceError", "!901");
-                    Find<Button>(frm, "btnSave").PerformClick();
-                    Assert.True(frm.IsDisposed || !frm.Visible);
-                }
-            });
-            var role = Session.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
+                frm.Show();
+                communication = (CommunicationSettings)Find<PropertyGrid>(frm, "propertyGridCommunication").SelectedObject;
+                communication.MoldOverGPIOSettings.StandbyModePsw = "1234";
+                Find<TabControl>(frm, "tabControl1").SelectedIndex = 3;
+                Application.DoEvents();
+                Find<Button>(frm, "btnAddRole").PerformClick();
+                Find<TextBox>(frm, "txtRoleName").Text = "Settings role";
+                Find<NumericUpDown>(frm, "numRoleNumber").Value = 91;
+                var scenes = Find<CheckedListBox>(frm, "checkedListBoxScenes");
+                scenes.SetItemChecked(scenes.Items.Count - 1, true);
+                Find<DataGridView>(frm, "dataGridViewConverters").Rows.Add("901", "ForceError", "!901");
+                Find<Button>(frm, "btnSave").PerformClick();
+                Assert.True(frm.IsDisposed || !frm.Visible);
+            }
+            var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
             try
             {
                 Assert.Equal(91, role.Number);
@@ -198,9 +202,9 @@ namespace Tests.QuaviRa
             {
                 communication.MoldOverGPIOSettings.StandbyModePsw = "";
                 AppSettingsHelper.Set(SettingOption.CMP_COMMUNICATION_SETTINGS, communication.ToJson());
-                Session.Content.ComparisonRoles.Remove(role);
-                Session.Content.Cameras.Remove(camera);
-                Session.WriteSession();
+                CMPSession.Content.ComparisonRoles.Remove(role);
+                CMPSession.Content.Cameras.Remove(camera);
+                CMPSession.WriteSession();
             }
         }
 
@@ -236,15 +240,17 @@ namespace Tests.QuaviRa
                     camera.Scenes.Add(scene);
                     role.ScenesIdsToCompare.Add(scene.ID);
                 }
-                Session.AddCamera(camera);
-                Session.Content.ComparisonRoles.Add(role);
+                CMPSession.AddCamera(camera);
+                CMPSession.Content.ComparisonRoles.Add(role);
 
-                OnUIThread(() =>
+                OnNewThread(() =>
                 {
                     using (var frm = new frmComparison(role))
                     {
+                        var ui = new UIQueue();
+                        SynchronizationContext.SetSynchronizationContext(ui);
                         frm.Show();
-                        WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("81-E2E role"));
+                        ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("81-E2E role"));
                         frm.Close();
                     }
                 });
@@ -259,9 +265,9 @@ namespace Tests.QuaviRa
             }
             finally
             {
-                Session.DeleteCamera(camera);
-                Session.Content.ComparisonRoles.Remove(role);
-                Session.WriteSession();
+                CMPSession.DeleteCamera(camera);
+                CMPSession.Content.ComparisonRoles.Remove(role);
+                CMPSession.WriteSession();
                 Directory.Delete(folder, true);
                 if (!logExisted) File.Delete(log);
             }
