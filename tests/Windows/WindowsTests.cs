@@ -181,6 +181,8 @@ namespace Tests.Windows
                 var threshold = All(root).First(x => x.Label == "Threshold");
                 threshold.PropertyDescriptor.SetValue(threshold.Parent.Value, 99);
                 Assert.Equal(99, shape.ComparisonSettings.Settings[0].Threshold);
+                // The grid's converters leave the session JSON alone.
+                Assert.Equal(99, scene.ToJson().FromJson<CameraScene>().Shapes[0].ComparisonSettings.Settings[0].Threshold);
 
                 IShape sent = null;
                 preview.DataChanged += (s, e) => sent = (IShape)s;

@@ -29,7 +29,7 @@ namespace CMP.Core.Windows.Controls.Shapes
         {
             // The grid opens a shape's settings in place: ComparisonSettings > Setting n > Threshold, AutoContrast, ...
             TypeDescriptor.AddAttributes(typeof(ShapeComparisonSettings), new TypeConverterAttribute(typeof(SettingsConverter)));
-            TypeDescriptor.AddAttributes(typeof(CMPSetting), new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+            TypeDescriptor.AddAttributes(typeof(CMPSetting), new TypeConverterAttribute(typeof(GridConverter)));
         }
 
         public ShapesControl()
@@ -202,9 +202,21 @@ namespace CMP.Core.Windows.Controls.Shapes
         }
 
         /// <summary>
+        /// Opens an object in place in the grid. Without a context (Newtonsoft asks so) it converts to nothing, or the
+        /// session JSON would hold the object's text instead of the object.
+        /// </summary>
+        private class GridConverter : ExpandableObjectConverter
+        {
+            public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+            {
+                return context != null && base.CanConvertTo(context, destinationType);
+            }
+        }
+
+        /// <summary>
         /// Shows ShapeComparisonSettings in the grid as "Setting 1", "Setting 2", ..., each opened in place.
         /// </summary>
-        private class SettingsConverter : ExpandableObjectConverter
+        private class SettingsConverter : GridConverter
         {
             public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
             {
