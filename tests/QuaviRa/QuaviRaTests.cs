@@ -13,7 +13,6 @@ using QuaviRa.Forms;
 using QuaviRa.Helpers;
 using QuaviRa.Models;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -46,28 +45,6 @@ namespace Tests.QuaviRa
         };
 
         private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext posts to the thread that used WinForms first in the process, so a
-        /// form's awaits come back through this queue instead, run by WaitFor on the form's own thread.
-        /// </summary>
-        private class UIQueue : SynchronizationContext
-        {
-            private readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
-
-            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue(() => d(state));
-
-            public void WaitFor(Func<bool> done)
-            {
-                var end = DateTime.Now.AddSeconds(30);
-                while (!done() && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    while (posted.TryDequeue(out var action)) action();
-                    Thread.Sleep(10);
-                }
-            }
-        }
 
         private static void OnNewThread(Action body)
         {

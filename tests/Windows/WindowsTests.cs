@@ -247,12 +247,10 @@ namespace Tests.Windows
             Answer<dlgShapesTrainingImages>(d =>
             {
                 Assert.Single(All(d).OfType<PictureBox>());
+                var ui = new UIQueue();
+                SynchronizationContext.SetSynchronizationContext(ui);
                 Find<Button>(d, "Train").PerformClick();
-                while (!((dlgShapesTrainingImages)d).DataChanged)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(5);
-                }
+                ui.WaitFor(() => ((dlgShapesTrainingImages)d).DataChanged);
                 d.Close();
             });
             using (var dlg = new dlgShapesTrainingImages(scene))
