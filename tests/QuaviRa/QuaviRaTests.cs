@@ -83,9 +83,6 @@ namespace Tests.QuaviRa
             }
         }
 
-        /// <summary>
-        /// Waits for the windows part (frmBase).
-        /// </summary>
         [Fact]
         public void LogDataShowsTheChosenDaysRows()
         {
@@ -115,9 +112,6 @@ namespace Tests.QuaviRa
             }
         }
 
-        /// <summary>
-        /// Waits for the windows (dlgBase) part.
-        /// </summary>
         [Fact]
         public void TrainDialogAnswersOkWithTheCheckBox()
         {
@@ -133,9 +127,6 @@ namespace Tests.QuaviRa
             }
         }
 
-        /// <summary>
-        /// Waits for the session, windows, comm and core parts.
-        /// </summary>
         [Fact]
         public void SettingsSaveKeepsTheRoleAndTheHashedStandbyPassword()
         {
@@ -187,7 +178,7 @@ namespace Tests.QuaviRa
 
         /// <summary>
         /// A role compared from frmComparison: ComparisonHelper compares the virtual camera's frame with its scene, builds
-        /// the result control and logs the row. Waits for every CMP.Core part.
+        /// the result control and logs the row.
         /// </summary>
         [Fact]
         public void RoleComparedEndToEndGivesResultControlAndLogRow()

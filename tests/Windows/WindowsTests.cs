@@ -73,7 +73,6 @@ namespace Tests.Windows
             }
         }
 
-        // Waits for the session filler (GeneralSettingsHelper.Settings).
         [Fact]
         public void AdminPasswordGuardsAccess()
         {
@@ -134,7 +133,7 @@ namespace Tests.Windows
             }
         }
 
-        // ShapesControl and ShapePreviewControl driven as frmDefineShapes drives them. Waits for the core filler.
+        // ShapesControl and ShapePreviewControl driven as frmDefineShapes drives them.
         [Fact]
         public void ShapeIsDrawnSelectedMovedResizedAndItsCellsEdited()
         {
@@ -200,7 +199,6 @@ namespace Tests.Windows
         private static IEnumerable<GridItem> All(GridItem item) =>
             item.GridItems.Cast<GridItem>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        // Waits for the core filler (scene, shapes, ShapesSceneTrainer).
         [Fact]
         public void SceneDialogsChangeTheScene()
         {
@@ -269,7 +267,6 @@ namespace Tests.Windows
             Assert.Equal(new[] { second.ID, first.ID }, scene.RotationShapesIds);
         }
 
-        // Waits for the session filler (Session.Content) and the core filler (scene).
         [Fact]
         public void BitsOffsetViewListsEveryShapeWithByteAndBit()
         {
@@ -296,7 +293,6 @@ namespace Tests.Windows
             }
         }
 
-        // Waits for the core filler (BitmapImage).
         [Fact]
         public void ImageBoxShowsZoomsAndMapsPointsToTheImage()
         {
