@@ -10,7 +10,7 @@ namespace QuaviRa.Helpers
 {
     /// <summary>
     /// Dispose releases only the transformation and comparison results; the camera, scene, shapes
-    /// and both images are left alive for their other holders.
+    /// and the images are left alive for their other holders.
     /// </summary>
     public class SceneComparisonResult : IDisposable
     {
