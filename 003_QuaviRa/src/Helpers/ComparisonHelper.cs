@@ -205,6 +205,7 @@ namespace QuaviRa.Helpers
                 // Only the last try's results survive; earlier tries are discarded here without
                 // being disposed.
                 ScenesComparisonResults.Clear();
+                var comparingScenesCount = 0;
 
                 foreach (var roleScene in RoleCamerasScenes)
                 {
@@ -218,6 +219,7 @@ namespace QuaviRa.Helpers
                         var currentImage = cameraCapture.Image;
                         if (currentImage != null)
                         {
+                            comparingScenesCount++;
                             // The callback may run on another thread after Compare returns, which
                             // is why results are gathered under a lock and awaited below rather
                             // than read directly.
@@ -246,11 +248,13 @@ namespace QuaviRa.Helpers
                     }
                 }
 
-                // Busy-waits until every scene's callback has added its result; a scene skipped
-                // above (no capture or null image) never adds one, so the count is never reached
-                // and this loop never exits.
-                while (ScenesComparisonResults.Count != RoleCamerasScenes.Count)
+                // Busy-waits until every scene sent to Compare has added its result; a scene skipped
+                // above (no capture or null image) is not waited for. The count is read under the
+                // callbacks' lock, as List.Add counts an item before it stores it.
+                while (true)
                 {
+                    lock (ScenesComparisonResults)
+                        if (ScenesComparisonResults.Count == comparingScenesCount) break;
                     await Task.Delay(1);
                 }
 
