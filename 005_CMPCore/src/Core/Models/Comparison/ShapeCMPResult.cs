@@ -38,9 +38,11 @@ namespace CMP.Core.Models.Comparison
             };
         }
 
+        /// <summary>
+        /// Nothing to release: the results stay with the error shapes that still hold them.
+        /// </summary>
         public void Dispose()
         {
-            SettingsIsErrorsResults?.Clear();
         }
     }
 }
