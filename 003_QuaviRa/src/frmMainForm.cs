@@ -303,9 +303,10 @@ namespace QuaviRa
         protected override async void OnShown(EventArgs e)                               //when form shown
         {
             base.OnShown(e);
-            // The one-second pause lets the form finish painting before the communication channel
-            // starts and the comparison window opens.
+            // The one-second pause lets the form finish painting before the comparison window opens
+            // and the communication channel starts, so a command has a window to handle it.
             await Task.Delay(1000);
+            ComparsionMode();                       //open the comparison form
             if (!CommunicationManager.Start())
             {
                 DebugLogHelper.LogError("Unable to start communication.");
@@ -313,7 +314,6 @@ namespace QuaviRa
             // Events are accepted even when the channel fails to start; the failure is only
             // logged.
             startReceiveEvents = true;
-            ComparsionMode();                       //open the comparison form
         }
         /// <summary>
         /// Closing needs access rights, then a resolved save prompt, then an explicit exit
