@@ -104,7 +104,7 @@ namespace QuaviRa
             {
                 this.ParameterAction(e, (x, ee) =>
                 {
-                    toolStripStatuslblCommand.Text = " " + "Compare command".T() + ": " + ee.Role?.Name;
+                    toolStripStatuslblCommand.Text = " " + "Compare command".T() + ": " + ee.Role.Name;
                     ComparsionMode(ee.Role);
                 });
             }

@@ -30,6 +30,10 @@ namespace CMP.Core.Windows.Communication
 
         private static readonly object sync = new object();
         private static CommunicationSettings settings;
+        /// <summary>
+        /// Set while the comparison window compares (from the IR LED on until Free) or by ExternalBusy; a command that
+        /// no window takes leaves it free.
+        /// </summary>
         private static bool busy;
 
         private static TcpListener listener;
@@ -118,6 +122,7 @@ namespace CMP.Core.Windows.Communication
                     });
                     break;
                 case IRLedSendData d:
+                    busy |= d.Enable;
                     SendMode("IRLED", IRLedBit, d.Enable);
                     break;
                 case StandbySendData d:
@@ -229,9 +234,9 @@ namespace CMP.Core.Windows.Communication
                 type = CommunicationEventType.TrainProcess;
             else
                 return "UNKNOWN";
-            if (!int.TryParse(argument, out int number))
+            if (!int.TryParse(argument, out int number) || FindRole(number) == null)
                 return "UNKNOWN";
-            if (!TakeBusy())
+            if (busy)
                 return "BUSY";
             Raise(new CommunicationEventArgs() { Type = type, Role = FindRole(number) });
             return null;
@@ -295,7 +300,7 @@ namespace CMP.Core.Windows.Communication
         {
             if ((int)e.Bit > AlarmBit)
                 return;
-            bool start = (int)e.Bit == StartBit && e.Value == GPIOBitValue.HIGH && TakeBusy();
+            bool start = (int)e.Bit == StartBit && e.Value == GPIOBitValue.HIGH && !busy;
             if (start)
             {
                 ApplyOutputs(() =>
@@ -364,20 +369,6 @@ namespace CMP.Core.Windows.Communication
         }
 
         #endregion
-
-        /// <summary>
-        /// Makes the channel busy; false when it already was.
-        /// </summary>
-        private static bool TakeBusy()
-        {
-            lock (sync)
-            {
-                if (busy)
-                    return false;
-                busy = true;
-                return true;
-            }
-        }
 
         private static CMPRole FindRole(int number)
         {
