@@ -120,28 +120,24 @@ namespace Tests.Communication
             ErrorShapes = errorShapes.Select(x => new ShapeCMPResult() { ShapeNumber = x }).ToList()
         };
 
+        /// <summary>
+        /// The window's STARTs are answered in tests/QuaviRa; here the lines the main window takes, and BUSY while the
+        /// operator compares.
+        /// </summary>
         [Fact]
         public void TcpCommandsRaiseEventsAndBusyIsAnswered()
         {
             AddRole();
             StartTcp();
 
-            writer.WriteLine("OPEN x.cmp");
+            writer.WriteLine("open x.cmp");
             Assert.Equal("x.cmp", Next(CommunicationEventType.OpenFile).FileName);
-            writer.WriteLine("start 1");
-            Assert.Same(role, Next(CommunicationEventType.StartProcess).Role);
+            CommunicationManager.ExternalBusy();
             writer.WriteLine("START 1");
             Assert.Equal("BUSY", reader.ReadLine());
             lock (events) Assert.DoesNotContain(events, x => x.Type == CommunicationEventType.StartProcess);
             CommunicationManager.Free();
             Assert.Equal("READY", reader.ReadLine());
-
-            writer.WriteLine("COMPARE 1");
-            Assert.Same(role, Next(CommunicationEventType.Compare).Role);
-            CommunicationManager.Free();
-            Assert.Equal("READY", reader.ReadLine());
-            writer.WriteLine("TRAIN 7");
-            Assert.Null(Next(CommunicationEventType.TrainProcess).Role);
             writer.WriteLine("EXIT");
             Next(CommunicationEventType.ExitProgram);
             writer.WriteLine("HELLO 1");

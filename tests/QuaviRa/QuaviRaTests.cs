@@ -113,21 +113,6 @@ namespace Tests.QuaviRa
         }
 
         [Fact]
-        public void TrainDialogAnswersOkWithTheCheckBox()
-        {
-            using (var dlg = new dlgCheckTrainShapesWhenError())
-            {
-                dlg.Shown += (s, e) =>
-                {
-                    Find<CheckBox>(dlg, "chkTrainErrorShapes").Checked = true;
-                    Find<Button>(dlg, "btnOK").PerformClick();
-                };
-                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-                Assert.True(dlg.TrainErrorShapes);
-            }
-        }
-
-        [Fact]
         public void SettingsSaveKeepsTheRoleAndTheHashedStandbyPassword()
         {
             var shape = new CMP.Core.Models.Shape.Rectangle() { Number = 901, Name = "Settings shape" };

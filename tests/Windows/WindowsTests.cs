@@ -33,7 +33,7 @@ namespace Tests.Windows
         /// Runs answer on the first shown form of type T once it is open; dispose the timer to stop waiting. After 10 s
         /// without one it throws, out of the modal loop that waits for it.
         /// </summary>
-        private static System.Windows.Forms.Timer Answer<T>(Action<T> answer) where T : Form
+        internal static System.Windows.Forms.Timer Answer<T>(Action<T> answer) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             var until = DateTime.Now.AddSeconds(10);
@@ -49,10 +49,10 @@ namespace Tests.Windows
             return timer;
         }
 
-        private static IEnumerable<Control> All(Control control) =>
+        internal static IEnumerable<Control> All(Control control) =>
             control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        private static T Find<T>(Control control, string text = null) where T : Control =>
+        internal static T Find<T>(Control control, string text = null) where T : Control =>
             All(control).OfType<T>().First(x => text == null || x.Text == text);
 
         private static void Type(Form dialog, string text)
