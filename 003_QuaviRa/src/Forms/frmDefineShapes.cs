@@ -78,8 +78,6 @@ namespace QuaviRa.Forms
 
     private async void Init()
     {
-      // A refused admin password has closed the form already; nothing may start on it then.
-      if (!Visible) return;
       this.Text += " - " + "Camera".T() + ": " + Camera.Name + " - " + "Scene".T() + ": " + Scene.Name;
       await Task.Delay(100);
       shapesControl.Scene = Scene;

@@ -25,7 +25,7 @@ namespace CMP.Core.Windows.Forms
         public FormHeader Header { get; } = new FormHeader();
 
         /// <summary>
-        /// The form asks for the admin password when shown and closes on a wrong answer.
+        /// The form asks for the admin password before it is shown and closes on a wrong answer, before it loads.
         /// </summary>
         public bool NeedPassword { get; set; }
 
@@ -89,14 +89,20 @@ namespace CMP.Core.Windows.Forms
             Header.Text = Text;
         }
 
-        protected override void OnShown(EventArgs e)
+        /// <summary>
+        /// A modal form ends through DialogResult: Mono's Close does not end ShowDialog before the form is shown.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
         {
-            base.OnShown(e);
-            if (NeedPassword && !AllowAccess(false))
+            if (value && NeedPassword && !AllowAccess(false))
             {
                 DisableCloseEvents = false;
-                Close();
+                DialogResult = DialogResult.Cancel;
+                if (!Modal)
+                    Close();
+                return;
             }
+            base.SetVisibleCore(value);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
