@@ -31,7 +31,6 @@ namespace CMP.Core.Models.Camera
         private List<ShapeTransformation> lastTransformations = new List<ShapeTransformation>();
         private List<ShapeCMPResult> lastResults = new List<ShapeCMPResult>();
         private Dictionary<string, double> lastAutoContrasts = new Dictionary<string, double>();
-        private Dictionary<string, ShapeRegion> shapesRegions = new Dictionary<string, ShapeRegion>();
 
         [JsonConstructor]
         private CameraScene()
@@ -166,9 +165,7 @@ namespace CMP.Core.Models.Camera
             bool selectGoodReferance, bool doubleCheckLink, ReferanceSelectionMethod referanceSelectionMethod, Action<string, int> selectedReferanceImageCallBack)
         {
             var size = new Size(captured.Width, captured.Height);
-            // A shape's region is kept from the last comparison while the shape and the image size stay the same.
-            var regions = shapes.ToDictionary(x => x.ID, x => shapesRegions.TryGetValue(x.ID, out var r) && r.Key == ShapeRegion.KeyOf(x, size) ? r : new ShapeRegion(x, size));
-            shapesRegions = regions;
+            var regions = shapes.ToDictionary(x => x.ID, x => new ShapeRegion(x, size));
 
             // The reference: the one closest to the frame, over the whole image or inside the shapes.
             int index = 0;

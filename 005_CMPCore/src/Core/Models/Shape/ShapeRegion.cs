@@ -17,7 +17,6 @@ namespace CMP.Core.Models.Shape
 
         public ShapeRegion(IShape shape, Size imageSize)
         {
-            Key = KeyOf(shape, imageSize);
             Bounds = shape.Bounds;
             CellCount = shape.Columns * shape.Rows;
             width = imageSize.Width;
@@ -49,21 +48,11 @@ namespace CMP.Core.Models.Shape
             indices = xs.Select((x, i) => ys[i] * width + x).ToArray();
         }
 
-        /// <summary>
-        /// What the region is made of: the shape's kind, points and cells, and the image size.
-        /// </summary>
-        public string Key { get; }
-
         public System.Drawing.Rectangle Bounds { get; }
 
         public int CellCount { get; }
 
         public int Count => xs.Length;
-
-        public static string KeyOf(IShape shape, Size imageSize)
-        {
-            return $"{shape.GetType().Name} {string.Join(" ", shape.Points.Select(p => p.X + "," + p.Y))} {shape.Columns}x{shape.Rows} {string.Join(",", shape.DeletedCells)} {imageSize}";
-        }
 
         /// <summary>
         /// Adds to sum and count the absolute grey differences between the region in reference and the region moved by
