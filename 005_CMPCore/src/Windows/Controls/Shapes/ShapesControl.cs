@@ -150,25 +150,12 @@ namespace CMP.Core.Windows.Controls.Shapes
         {
             propertyGrid.SelectedObject = SelectedShape;
             propertyGrid.ExpandAllGridItems();
-            buttonLock.Text = (SelectedShape?.PointsLocked == true ? "Redraw" : "Lock").T();
         }
 
-        /// <summary>
-        /// Lock ends the drawing; Redraw clears the points of a locked shape so that it is drawn again.
-        /// </summary>
         private void buttonLock_Click(object sender, EventArgs e)
         {
-            if (SelectedShape == null)
-                return;
-            if (!SelectedShape.PointsLocked)
-            {
+            if (SelectedShape != null)
                 ProcessLockPoints();
-                return;
-            }
-            SelectedShape.Points.Clear();
-            SelectedShape.PointsLocked = false;
-            ShowSelectedShape();
-            OnDataChanged();
         }
 
         private void buttonDelete_Click(object sender, EventArgs e)
