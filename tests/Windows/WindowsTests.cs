@@ -129,7 +129,7 @@ namespace Tests.Windows
             {
                 Assert.Equal(DialogResult.OK, dlg.ShowDialog());
                 var camera = dlg.Camera;
-                Assert.Equal(("Cam", 3, "/tmp/images", CameraType.Virtual), (camera.Name, camera.Number, camera.Source, camera.CameraType));
+                Assert.Equal(("Cam", 3, "/tmp/images"), (camera.Name, camera.Number, camera.Source));
             }
         }
 

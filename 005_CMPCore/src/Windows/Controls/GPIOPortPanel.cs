@@ -39,14 +39,14 @@ namespace CMP.Core.Windows.Controls
 
         public event EventHandler<BitEventArgs> BitClicked;
 
-        public string BitText0 { get { return bits[0].Text; } set { bits[0].Text = value; } }
-        public string BitText1 { get { return bits[1].Text; } set { bits[1].Text = value; } }
-        public string BitText2 { get { return bits[2].Text; } set { bits[2].Text = value; } }
-        public string BitText3 { get { return bits[3].Text; } set { bits[3].Text = value; } }
-        public string BitText4 { get { return bits[4].Text; } set { bits[4].Text = value; } }
-        public string BitText5 { get { return bits[5].Text; } set { bits[5].Text = value; } }
-        public string BitText6 { get { return bits[6].Text; } set { bits[6].Text = value; } }
-        public string BitText7 { get { return bits[7].Text; } set { bits[7].Text = value; } }
+        public string BitText0 { set { bits[0].Text = value; } }
+        public string BitText1 { set { bits[1].Text = value; } }
+        public string BitText2 { set { bits[2].Text = value; } }
+        public string BitText3 { set { bits[3].Text = value; } }
+        public string BitText4 { set { bits[4].Text = value; } }
+        public string BitText5 { set { bits[5].Text = value; } }
+        public string BitText6 { set { bits[6].Text = value; } }
+        public string BitText7 { set { bits[7].Text = value; } }
 
         public byte Value
         {

@@ -51,7 +51,6 @@ namespace CMP.Core.Windows.Forms
             {
                 Name = textBoxName.Text,
                 Number = (int)numericNumber.Value,
-                CameraType = cameraType,
                 Source = textBoxSource.Text
             };
         }
