@@ -1,3 +1,4 @@
+// Part of the plain stand-in for a neural network (see ShapesSceneTrainer): the parameters of its "training".
 namespace CMP.DeepLearning.Models
 {
     /// <summary>
