@@ -58,6 +58,12 @@ namespace Tests.QuaviRa
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        private static IEnumerable<Control> All(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static T First<T>(Control control, string text = null) where T : Control =>
+            All(control).OfType<T>().First(x => text == null || x.Text == text);
+
         [Fact]
         public void LogFileGetsTheHeaderOnceThenOneLinePerRow()
         {
@@ -127,6 +133,9 @@ namespace Tests.QuaviRa
             }
         }
 
+        /// <summary>
+        /// Settings closed without Save leave the program as it was; Save applies and stores the edits.
+        /// </summary>
         [Fact]
         public void SettingsSaveKeepsTheRoleAndTheHashedStandbyPassword()
         {
@@ -136,26 +145,41 @@ namespace Tests.QuaviRa
             var camera = new CMP.Core.Models.Camera.Camera() { Name = "Settings camera", Number = 90, CameraType = CameraType.Normal };
             camera.Scenes.Add(scene);
             CMPSession.Content.Cameras.Add(camera);
-            CommunicationSettings communication;
-            using (var frm = new frmSettings())
-            {
-                frm.Show();
-                communication = (CommunicationSettings)Find<PropertyGrid>(frm, "propertyGridCommunication").SelectedObject;
-                communication.MoldOverGPIOSettings.StandbyModePsw = "1234";
-                Find<TabControl>(frm, "tabControl1").SelectedIndex = 3;
-                Application.DoEvents();
-                Find<Button>(frm, "btnAddRole").PerformClick();
-                Find<TextBox>(frm, "txtRoleName").Text = "Settings role";
-                Find<NumericUpDown>(frm, "numRoleNumber").Value = 91;
-                var scenes = Find<CheckedListBox>(frm, "checkedListBoxScenes");
-                scenes.SetItemChecked(scenes.Items.Count - 1, true);
-                Find<DataGridView>(frm, "dataGridViewConverters").Rows.Add("901", "ForceError", "!901");
-                Find<Button>(frm, "btnSave").PerformClick();
-                Assert.True(frm.IsDisposed || !frm.Visible);
-            }
-            var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
+            var general = GeneralSettingsHelper.Settings;
+            var communication = CommunicationManager.Settings;
+            var roles = CMPSession.Content.ComparisonRoles;
+            int maxCameras = general.MaxCamerasCount, rolesCount = roles.Count;
             try
             {
+                using (var frm = new frmSettings())
+                {
+                    frm.Show();
+                    All(frm).OfType<PropertyGrid>().Select(x => x.SelectedObject).OfType<GeneralSettings>().Single().MaxCamerasCount = maxCameras + 1;
+                    First<Button>(frm, "Add").PerformClick();
+                    frm.Close();
+                }
+                Assert.Equal(maxCameras, GeneralSettingsHelper.MaxCamerasCount);
+                Assert.Equal(rolesCount, CMPSession.Content.ComparisonRoles.Count);
+
+                using (var frm = new frmSettings())
+                {
+                    frm.Show();
+                    var grids = All(frm).OfType<PropertyGrid>().Select(x => x.SelectedObject).ToList();
+                    grids.OfType<GeneralSettings>().Single().MaxCamerasCount = maxCameras + 1;
+                    grids.OfType<CommunicationSettings>().Single().MoldOverGPIOSettings.StandbyModePsw = "1234";
+                    var tab = First<TabPage>(frm, "Roles");
+                    First<TabControl>(frm).SelectedTab = tab;
+                    Application.DoEvents();
+                    First<Button>(frm, "Add").PerformClick();
+                    First<TextBox>(tab).Text = "Settings role";
+                    First<NumericUpDown>(tab).Value = 91;
+                    var scenes = First<CheckedListBox>(tab);
+                    scenes.SetItemChecked(scenes.Items.Count - 1, true);
+                    First<DataGridView>(tab).Rows.Add("901", "ForceError", "!901");
+                    First<Button>(frm, "Save").PerformClick();
+                    Assert.True(frm.IsDisposed || !frm.Visible);
+                }
+                var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
                 Assert.Equal(91, role.Number);
                 Assert.Equal(new[] { scene.ID }, role.ScenesIdsToCompare);
                 var converter = role.ShapeResultConverters.Single();
@@ -163,14 +187,17 @@ namespace Tests.QuaviRa
                 Assert.Equal(RedirectShapeResult.ForceError, converter.RedirectShapeResult);
                 Assert.Equal("!901", converter.Expression.Text);
                 Assert.Contains("Settings role", FileHelper.ReadFileContent("session.cmp", ""));
-                Assert.Equal("1234".MD5(), AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS, "")
-                    .FromJson<CommunicationSettings>().MoldOverGPIOSettings.StandbyModePsw);
+                Assert.Equal(maxCameras + 1, GeneralSettingsHelper.MaxCamerasCount);
+                Assert.Equal("1234".MD5(), CommunicationManager.Settings.MoldOverGPIOSettings.StandbyModePsw);
+                Assert.Equal(CommunicationManager.Settings.ToJson(), AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS, ""));
             }
             finally
             {
-                communication.MoldOverGPIOSettings.StandbyModePsw = "";
+                GeneralSettingsHelper.Settings = general;
+                CommunicationManager.Settings = communication;
+                AppSettingsHelper.Set(SettingOption.CMP_GENERAL_SETTINGS, general.ToJson());
                 AppSettingsHelper.Set(SettingOption.CMP_COMMUNICATION_SETTINGS, communication.ToJson());
-                CMPSession.Content.ComparisonRoles.Remove(role);
+                CMPSession.Content.ComparisonRoles = roles;
                 CMPSession.Content.Cameras.Remove(camera);
                 CMPSession.WriteSession();
             }

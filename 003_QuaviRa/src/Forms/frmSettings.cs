@@ -14,8 +14,8 @@ using CMP.Core.Windows.Session;
 namespace QuaviRa.Forms
 {
     /// <summary>
-    /// The general, communication and email settings and the comparison roles. The grids edit the live settings and
-    /// roles; Save stores the settings, writes the session and closes.
+    /// The general, communication and email settings and the comparison roles. The grids edit copies of the settings and
+    /// roles; Save puts them in place, stores the settings, writes the session and closes.
     /// </summary>
     public class frmSettings : CMP.Core.Windows.Forms.frmBase
     {
@@ -24,6 +24,7 @@ namespace QuaviRa.Forms
         private CMPEmailSettings emailSettings;
         private string adminPassword;
         private string standbyPassword;
+        private List<CMPRole> roles;
         /// <summary>
         /// The session's scenes, in the order of checkedListBoxScenes.
         /// </summary>
@@ -70,8 +71,8 @@ namespace QuaviRa.Forms
 
         private void Init()
         {
-            propertyGridGeneral.SelectedObject = generalSettings = GeneralSettingsHelper.Settings;
-            propertyGridCommunication.SelectedObject = communicationSettings = CommunicationManager.Settings;
+            propertyGridGeneral.SelectedObject = generalSettings = GeneralSettingsHelper.Settings.ToJson().FromJson<GeneralSettings>();
+            propertyGridCommunication.SelectedObject = communicationSettings = CommunicationManager.Settings.ToJson().FromJson<CommunicationSettings>();
             propertyGridEmail.SelectedObject = emailSettings = AppSettingsHelper.Get(SettingOption.CMP_EMAIL_SETTING,
                 new CMPEmailSettings().ToJson()).FromJson<CMPEmailSettings>() ?? new CMPEmailSettings();
             adminPassword = generalSettings.AdminPassword;
@@ -83,14 +84,15 @@ namespace QuaviRa.Forms
                 checkedListBoxScenes.Items.Add(c + " / " + s);
             }));
             colRedirectShapeResult.Items.AddRange(Enum.GetNames(typeof(RedirectShapeResult)));
-            LoadRoles(Session.Content.ComparisonRoles.FirstOrDefault());
+            roles = Session.Content.ComparisonRoles.ToJson().FromJson<List<CMPRole>>();
+            LoadRoles(roles.FirstOrDefault());
         }
 
         private void LoadRoles(CMPRole selected)
         {
             role = null;
             listBoxRoles.Items.Clear();
-            Session.Content.ComparisonRoles.ForEach(x => listBoxRoles.Items.Add(x));
+            roles.ForEach(x => listBoxRoles.Items.Add(x));
             listBoxRoles.SelectedItem = selected;
             ShowRole(selected);
         }
@@ -153,7 +155,6 @@ namespace QuaviRa.Forms
         private void btnAddRole_Click(object sender, EventArgs e)
         {
             StoreRole();
-            var roles = Session.Content.ComparisonRoles;
             var r = new CMPRole() { Name = "Role".T(), Number = roles.Select(x => x.Number).DefaultIfEmpty(0).Max() + 1 };
             roles.Add(r);
             LoadRoles(r);
@@ -161,12 +162,13 @@ namespace QuaviRa.Forms
 
         private void btnRemoveRole_Click(object sender, EventArgs e)
         {
-            Session.Content.ComparisonRoles.Remove(role);
-            LoadRoles(Session.Content.ComparisonRoles.FirstOrDefault());
+            roles.Remove(role);
+            LoadRoles(roles.FirstOrDefault());
         }
 
         /// <summary>
-        /// A password typed in a grid (admin, standby) is stored as its MD5; an emptied one means none.
+        /// A password typed in a grid (admin, standby) is stored as its MD5; an emptied admin password means none, an emptied
+        /// standby password is the empty one.
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
@@ -174,8 +176,11 @@ namespace QuaviRa.Forms
             if (generalSettings.AdminPassword != adminPassword && !string.IsNullOrEmpty(generalSettings.AdminPassword))
                 generalSettings.AdminPassword = generalSettings.AdminPassword.MD5();
             var gpioSettings = communicationSettings.MoldOverGPIOSettings;
-            if (gpioSettings.StandbyModePsw != standbyPassword && !string.IsNullOrEmpty(gpioSettings.StandbyModePsw))
+            if (gpioSettings.StandbyModePsw != standbyPassword)
                 gpioSettings.StandbyModePsw = gpioSettings.StandbyModePsw.MD5();
+            GeneralSettingsHelper.Settings = generalSettings;
+            CommunicationManager.Settings = communicationSettings;
+            Session.Content.ComparisonRoles = roles;
             AppSettingsHelper.Set(SettingOption.CMP_GENERAL_SETTINGS, generalSettings.ToJson());
             AppSettingsHelper.Set(SettingOption.CMP_COMMUNICATION_SETTINGS, communicationSettings.ToJson());
             AppSettingsHelper.Set(SettingOption.CMP_EMAIL_SETTING, emailSettings.ToJson());

@@ -1,3 +1,5 @@
+using CMP.Core.Windows.Extensions;
+
 namespace CMP.Core.Windows.Communication
 {
     /// <summary>
@@ -17,7 +19,7 @@ namespace CMP.Core.Windows.Communication
         /// <summary>
         /// MD5 hex of the standby password.
         /// </summary>
-        public string StandbyModePsw { get; set; } = "";
+        public string StandbyModePsw { get; set; } = "".MD5();
         /// <summary>
         /// The role a rising Start bit compares.
         /// </summary>

@@ -19,6 +19,7 @@ namespace CMP.Core.Windows.Helpers
                     settings = AppSettingsHelper.Get(SettingOption.CMP_GENERAL_SETTINGS, "").FromJson<GeneralSettings>() ?? new GeneralSettings();
                 return settings;
             }
+            set { settings = value; }
         }
 
         public static bool ShowLogWindow => Settings.ShowLogWindow;
