@@ -100,10 +100,10 @@ namespace Tests.QuaviRa
             {
                 using (var frm = new frmLogData())
                 {
-                    var grid = Find<DataGridView>(frm, "dataGridViewLog");
-                    Find<DateTimePicker>(frm, "dateTimePickerDay").Value = day.AddDays(1);
+                    var grid = First<DataGridView>(frm);
+                    First<DateTimePicker>(frm).Value = day.AddDays(1);
                     Assert.Equal(0, grid.Rows.Count);
-                    Find<DateTimePicker>(frm, "dateTimePickerDay").Value = day;
+                    First<DateTimePicker>(frm).Value = day;
 
                     Assert.Equal(9, grid.Columns.Count);
                     Assert.Equal("File name", grid.Columns[2].HeaderText);

@@ -90,7 +90,6 @@ namespace QuaviRa.Forms
             tableLayoutPanel1.Location = new System.Drawing.Point(0, 30);
             // dateTimePickerDay
             dateTimePickerDay.Format = DateTimePickerFormat.Short;
-            dateTimePickerDay.Name = "dateTimePickerDay";
             dateTimePickerDay.Size = new System.Drawing.Size(200, 20);
             dateTimePickerDay.ValueChanged += dateTimePickerDay_ValueChanged;
             // dataGridViewLog
@@ -99,7 +98,6 @@ namespace QuaviRa.Forms
             dataGridViewLog.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             dataGridViewLog.BackgroundColor = System.Drawing.Color.White;
             dataGridViewLog.Dock = DockStyle.Fill;
-            dataGridViewLog.Name = "dataGridViewLog";
             dataGridViewLog.ReadOnly = true;
             // frmLogData
             ClientSize = new System.Drawing.Size(1000, 600);

@@ -233,7 +233,6 @@ namespace QuaviRa.Forms
             tabControl1.Controls.Add(tabPageEmail);
             tabControl1.Controls.Add(tabPageRoles);
             tabControl1.Dock = DockStyle.Fill;
-            tabControl1.Name = "tabControl1";
             tabPageGeneral.Controls.Add(propertyGridGeneral);
             tabPageGeneral.Text = "General";
             tabPageCommunication.Controls.Add(propertyGridCommunication);
@@ -243,7 +242,6 @@ namespace QuaviRa.Forms
             tabPageRoles.Controls.Add(tableLayoutPanelRoles);
             tabPageRoles.Text = "Roles";
             propertyGridGeneral.Dock = propertyGridCommunication.Dock = propertyGridEmail.Dock = DockStyle.Fill;
-            propertyGridCommunication.Name = "propertyGridCommunication";
             // tableLayoutPanelRoles
             tableLayoutPanelRoles.ColumnCount = 3;
             tableLayoutPanelRoles.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 220F));
@@ -274,7 +272,6 @@ namespace QuaviRa.Forms
             flowLayoutPanelRoleButtons.Controls.Add(btnAddRole);
             flowLayoutPanelRoleButtons.Controls.Add(btnRemoveRole);
             flowLayoutPanelRoleButtons.Dock = DockStyle.Fill;
-            btnAddRole.Name = "btnAddRole";
             btnAddRole.Text = "Add";
             btnAddRole.Click += btnAddRole_Click;
             btnRemoveRole.Text = "Remove";
@@ -287,13 +284,10 @@ namespace QuaviRa.Forms
             lblRoleName.TextAlign = lblRoleNumber.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             lblRoleName.Dock = lblRoleNumber.Dock = lblScenes.Dock = lblConverters.Dock = DockStyle.Fill;
             txtRoleName.Dock = DockStyle.Fill;
-            txtRoleName.Name = "txtRoleName";
             numRoleNumber.Minimum = 1;
             numRoleNumber.Maximum = 9999;
-            numRoleNumber.Name = "numRoleNumber";
             checkedListBoxScenes.CheckOnClick = true;
             checkedListBoxScenes.Dock = DockStyle.Fill;
-            checkedListBoxScenes.Name = "checkedListBoxScenes";
             // dataGridViewConverters
             colShapeNumber.HeaderText = "Shape number";
             colRedirectShapeResult.HeaderText = "Redirect shape result";
@@ -302,10 +296,8 @@ namespace QuaviRa.Forms
             dataGridViewConverters.Columns.AddRange(new DataGridViewColumn[] { colShapeNumber, colRedirectShapeResult, colExpression });
             dataGridViewConverters.BackgroundColor = System.Drawing.Color.White;
             dataGridViewConverters.Dock = DockStyle.Fill;
-            dataGridViewConverters.Name = "dataGridViewConverters";
             // btnSave
             btnSave.Dock = DockStyle.Fill;
-            btnSave.Name = "btnSave";
             btnSave.Text = "Save";
             btnSave.Click += btnSave_Click;
             // frmSettings
