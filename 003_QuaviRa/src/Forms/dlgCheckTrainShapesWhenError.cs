@@ -55,12 +55,10 @@ namespace QuaviRa.Forms
             lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // chkTrainErrorShapes
             chkTrainErrorShapes.Dock = DockStyle.Fill;
-            chkTrainErrorShapes.Name = "chkTrainErrorShapes";
             chkTrainErrorShapes.Text = "Train error shapes";
             // btnOK
             btnOK.DialogResult = DialogResult.OK;
             btnOK.Dock = DockStyle.Fill;
-            btnOK.Name = "btnOK";
             btnOK.Text = "OK";
             // btnCancel
             btnCancel.DialogResult = DialogResult.Cancel;
