@@ -154,6 +154,23 @@ namespace Tests.QuaviRa
         }
 
         /// <summary>
+        /// A role compared when frmComparison opens with it: ComparisonHelper compares the frame with the scene, builds
+        /// the result control and logs the row.
+        /// </summary>
+        [Fact]
+        public void RoleComparedEndToEndGivesResultControlAndLogRow()
+        {
+            var role = Role(4, true, new CMPSetting());
+            UIQueue.Show(() => new frmComparison(role), ui => ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("4-Role 4")));
+
+            var result = ComparisonHelper.Controls.Single().Value;
+            Assert.Equal(cameras[0].Scenes[0].ID, result.SceneId);
+            Assert.False(result.IsError);
+            Assert.Equal(1, role.ComparisonCount);
+            Assert.Matches(",1,[^,]*,4-Role 4,Robot,74-Camera 4,1-Scene,Ok,$", File.ReadAllLines(log).Last());
+        }
+
+        /// <summary>
         /// The window the main form opens at start. A COMPARE is the main form's (it leaves the channel free), each START
         /// is compared and answered (a scene without a frame is not waited for), a number that names no role is unknown,
         /// and a START that no window takes leaves the channel free for the next window.

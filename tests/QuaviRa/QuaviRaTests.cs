@@ -1,8 +1,6 @@
 using CMP.Core.Enums;
 using CMP.Core.Helpers;
-using CMP.Core.Models;
 using CMP.Core.Models.Camera;
-using CMP.Core.Models.Comparison;
 using CMP.Core.Windows.Communication;
 using CMP.Core.Windows.Enums;
 using CMP.Core.Windows.Extensions;
@@ -14,11 +12,8 @@ using QuaviRa.Helpers;
 using QuaviRa.Models;
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,19 +39,9 @@ namespace Tests.QuaviRa
             ErrorShapesNumbersNames = ""
         };
 
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+        private static IEnumerable<Control> All(Control control) => Windows.WindowsTests.All(control);
 
-        private static void OnNewThread(Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                try { body(); } catch (Exception e) { error = e; }
-            });
-            thread.Start();
-            thread.Join();
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
+        private static T First<T>(Control control, string text = null) where T : Control => Windows.WindowsTests.Find<T>(control, text);
 
         [Fact]
         public void LogFileGetsTheHeaderOnceThenOneLinePerRow()
@@ -94,10 +79,10 @@ namespace Tests.QuaviRa
             {
                 using (var frm = new frmLogData())
                 {
-                    var grid = Find<DataGridView>(frm, "dataGridViewLog");
-                    Find<DateTimePicker>(frm, "dateTimePickerDay").Value = day.AddDays(1);
+                    var grid = First<DataGridView>(frm);
+                    First<DateTimePicker>(frm).Value = day.AddDays(1);
                     Assert.Equal(0, grid.Rows.Count);
-                    Find<DateTimePicker>(frm, "dateTimePickerDay").Value = day;
+                    First<DateTimePicker>(frm).Value = day;
 
                     Assert.Equal(9, grid.Columns.Count);
                     Assert.Equal("File name", grid.Columns[2].HeaderText);
@@ -112,6 +97,9 @@ namespace Tests.QuaviRa
             }
         }
 
+        /// <summary>
+        /// Settings closed without Save leave the program as it was; Save applies and stores the edits.
+        /// </summary>
         [Fact]
         public void SettingsSaveKeepsTheRoleAndTheHashedStandbyPassword()
         {
@@ -121,26 +109,41 @@ namespace Tests.QuaviRa
             var camera = new CMP.Core.Models.Camera.Camera() { Name = "Settings camera", Number = 90, CameraType = CameraType.Normal };
             camera.Scenes.Add(scene);
             CMPSession.Content.Cameras.Add(camera);
-            CommunicationSettings communication;
-            using (var frm = new frmSettings())
-            {
-                frm.Show();
-                communication = (CommunicationSettings)Find<PropertyGrid>(frm, "propertyGridCommunication").SelectedObject;
-                communication.MoldOverGPIOSettings.StandbyModePsw = "1234";
-                Find<TabControl>(frm, "tabControl1").SelectedIndex = 3;
-                Application.DoEvents();
-                Find<Button>(frm, "btnAddRole").PerformClick();
-                Find<TextBox>(frm, "txtRoleName").Text = "Settings role";
-                Find<NumericUpDown>(frm, "numRoleNumber").Value = 91;
-                var scenes = Find<CheckedListBox>(frm, "checkedListBoxScenes");
-                scenes.SetItemChecked(scenes.Items.Count - 1, true);
-                Find<DataGridView>(frm, "dataGridViewConverters").Rows.Add("901", "ForceError", "!901");
-                Find<Button>(frm, "btnSave").PerformClick();
-                Assert.True(frm.IsDisposed || !frm.Visible);
-            }
-            var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
+            var general = GeneralSettingsHelper.Settings;
+            var communication = CommunicationManager.Settings;
+            var roles = CMPSession.Content.ComparisonRoles;
+            int maxCameras = general.MaxCamerasCount, rolesCount = roles.Count;
             try
             {
+                using (var frm = new frmSettings())
+                {
+                    frm.Show();
+                    All(frm).OfType<PropertyGrid>().Select(x => x.SelectedObject).OfType<GeneralSettings>().Single().MaxCamerasCount = maxCameras + 1;
+                    First<Button>(frm, "Add").PerformClick();
+                    frm.Close();
+                }
+                Assert.Equal(maxCameras, GeneralSettingsHelper.MaxCamerasCount);
+                Assert.Equal(rolesCount, CMPSession.Content.ComparisonRoles.Count);
+
+                using (var frm = new frmSettings())
+                {
+                    frm.Show();
+                    var grids = All(frm).OfType<PropertyGrid>().Select(x => x.SelectedObject).ToList();
+                    grids.OfType<GeneralSettings>().Single().MaxCamerasCount = maxCameras + 1;
+                    grids.OfType<CommunicationSettings>().Single().MoldOverGPIOSettings.StandbyModePsw = "1234";
+                    var tab = First<TabPage>(frm, "Roles");
+                    First<TabControl>(frm).SelectedTab = tab;
+                    Application.DoEvents();
+                    First<Button>(frm, "Add").PerformClick();
+                    First<TextBox>(tab).Text = "Settings role";
+                    First<NumericUpDown>(tab).Value = 91;
+                    var scenes = First<CheckedListBox>(tab);
+                    scenes.SetItemChecked(scenes.Items.Count - 1, true);
+                    First<DataGridView>(tab).Rows.Add("901", "ForceError", "!901");
+                    First<Button>(frm, "Save").PerformClick();
+                    Assert.True(frm.IsDisposed || !frm.Visible);
+                }
+                var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
                 Assert.Equal(91, role.Number);
                 Assert.Equal(new[] { scene.ID }, role.ScenesIdsToCompare);
                 var converter = role.ShapeResultConverters.Single();
@@ -148,81 +151,19 @@ namespace Tests.QuaviRa
                 Assert.Equal(RedirectShapeResult.ForceError, converter.RedirectShapeResult);
                 Assert.Equal("!901", converter.Expression.Text);
                 Assert.Contains("Settings role", FileHelper.ReadFileContent("session.cmp", ""));
-                Assert.Equal("1234".MD5(), AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS, "")
-                    .FromJson<CommunicationSettings>().MoldOverGPIOSettings.StandbyModePsw);
+                Assert.Equal(maxCameras + 1, GeneralSettingsHelper.MaxCamerasCount);
+                Assert.Equal("1234".MD5(), CommunicationManager.Settings.MoldOverGPIOSettings.StandbyModePsw);
+                Assert.Equal(CommunicationManager.Settings.ToJson(), AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS, ""));
             }
             finally
             {
-                communication.MoldOverGPIOSettings.StandbyModePsw = "";
+                GeneralSettingsHelper.Settings = general;
+                CommunicationManager.Settings = communication;
+                AppSettingsHelper.Set(SettingOption.CMP_GENERAL_SETTINGS, general.ToJson());
                 AppSettingsHelper.Set(SettingOption.CMP_COMMUNICATION_SETTINGS, communication.ToJson());
-                CMPSession.Content.ComparisonRoles.Remove(role);
+                CMPSession.Content.ComparisonRoles = roles;
                 CMPSession.Content.Cameras.Remove(camera);
                 CMPSession.WriteSession();
-            }
-        }
-
-        /// <summary>
-        /// A role compared from frmComparison: ComparisonHelper compares the virtual camera's frame with its scene, builds
-        /// the result control and logs the row.
-        /// </summary>
-        [Fact]
-        public void RoleComparedEndToEndGivesResultControlAndLogRow()
-        {
-            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            var log = CSVFileLogHelper.GetLogFilePath(DateTime.Now);
-            var logExisted = File.Exists(log);
-            var camera = new CMP.Core.Models.Camera.Camera() { Name = "E2E camera", Number = 80, CameraType = CameraType.Virtual, Source = folder };
-            var role = new CMPRole() { Name = "E2E role", Number = 81 };
-            try
-            {
-                using (var bitmap = new Bitmap(64, 48, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
-                {
-                    using (var g = Graphics.FromImage(bitmap))
-                    {
-                        g.Clear(Color.Gray);
-                        g.FillRectangle(Brushes.Black, 10, 10, 20, 15);
-                    }
-                    bitmap.Save(Path.Combine(folder, "frame.png"));
-                    var scene = new CameraScene("E2E scene", 1, new BitmapImage(bitmap));
-                    var shape = new CMP.Core.Models.Shape.Rectangle() { Number = 801, Name = "E2E shape" };
-                    shape.Points.Add(new CPoint() { X = 5, Y = 5 });
-                    shape.Points.Add(new CPoint() { X = 35, Y = 30 });
-                    shape.ComparisonSettings.Settings.Add(new CMPSetting());
-                    scene.Shapes.Add(shape);
-                    camera.Scenes.Add(scene);
-                    role.ScenesIdsToCompare.Add(scene.ID);
-                }
-                CMPSession.AddCamera(camera);
-                CMPSession.Content.ComparisonRoles.Add(role);
-
-                OnNewThread(() =>
-                {
-                    using (var frm = new frmComparison(role))
-                    {
-                        var ui = new UIQueue();
-                        SynchronizationContext.SetSynchronizationContext(ui);
-                        frm.Show();
-                        ui.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("81-E2E role"));
-                        frm.Close();
-                    }
-                });
-
-                var result = ComparisonHelper.Controls.Single().Value;
-                Assert.Equal(camera.Scenes[0].ID, result.SceneId);
-                Assert.False(result.IsError);
-                Assert.Equal(1, role.ComparisonCount);
-                var line = File.ReadAllLines(log).Last();
-                Assert.Contains(",1,", line);
-                Assert.EndsWith(",81-E2E role,Robot,80-E2E camera,1-E2E scene,Ok,", line);
-            }
-            finally
-            {
-                CMPSession.DeleteCamera(camera);
-                CMPSession.Content.ComparisonRoles.Remove(role);
-                CMPSession.WriteSession();
-                Directory.Delete(folder, true);
-                if (!logExisted) File.Delete(log);
             }
         }
     }
