@@ -47,8 +47,12 @@ namespace CMP.Core.Windows.Communication
         /// <summary>
         /// Stored as JSON under SettingOption.CMP_COMMUNICATION_SETTINGS.
         /// </summary>
-        public static CommunicationSettings Settings { get => settings ?? (settings = AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS,
-            new CommunicationSettings().ToJson()).FromJson<CommunicationSettings>()); set => settings = value; }
+        public static CommunicationSettings Settings
+        {
+            get => settings ?? (settings = AppSettingsHelper.Get(SettingOption.CMP_COMMUNICATION_SETTINGS,
+                new CommunicationSettings().ToJson()).FromJson<CommunicationSettings>());
+            set => settings = value;
+        }
 
         /// <summary>
         /// Starts the configured channel: true when it runs (None: true).
