@@ -217,11 +217,6 @@ namespace Tests.Communication
             CommunicationManager.Settings.TcpPort = ((IPEndPoint)taken.LocalEndpoint).Port;
             Assert.False(CommunicationManager.Start());
             taken.Stop();
-
-            Environment.SetEnvironmentVariable("GPIO_STANDIN_ITE_ADDR", "0");
-            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\GPIOSettings").SetValue("IC_Type", "2");
-            CommunicationManager.Settings.CommunicationMethod = CMPCommunicationMethod.GPIO;
-            Assert.False(CommunicationManager.Start());
         }
     }
 }

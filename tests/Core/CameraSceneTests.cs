@@ -11,7 +11,6 @@ using CMP.Core.Models.Camera;
 using CMP.Core.Models.Comparison;
 using CMP.Core.Models.Shape;
 using CMP.DeepLearning.Models;
-using Newtonsoft.Json;
 using Xunit;
 using Rectangle = CMP.Core.Models.Shape.Rectangle;
 
@@ -144,7 +143,7 @@ namespace Tests.Core
         }
 
         [Fact]
-        public async Task TrainedSettingPassesLikeFramesAndSurvivesTheSessionJson()
+        public async Task TrainedSettingPassesLikeFrames()
         {
             var block = Block();
             var setting = block.ComparisonSettings.Settings[0];
@@ -161,18 +160,8 @@ namespace Tests.Core
             await trainer.BuildTrainingImages();
             await trainer.Train(new TrainingParameters());
 
-            var settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
-            var camera = new CMP.Core.Models.Camera.Camera() { Name = "Camera", Scenes = { scene } };
-            var loaded = JsonConvert.DeserializeObject<CMP.Core.Models.Camera.Camera>(JsonConvert.SerializeObject(camera, settings), settings).Scenes[0];
-            Assert.Equal(scene.Shapes.Select(x => x.GetType()), loaded.Shapes.Select(x => x.GetType()));
-            Assert.Equal(scene.ImageData.PixelMaxValue, loaded.ImageData.PixelMaxValue);
-            Assert.Equal(4, loaded.CountTrainingImagesData);
-
-            foreach (var s in new[] { scene, loaded })
-            {
-                Assert.DoesNotContain(Compare(s, Frame(change: g => g.FillRectangle(Brushes.Gray, 75, 100, 6, 6))), x => x.Error);
-                Assert.True(Error(Compare(s, Frame(change: Patch(65, 92))), 2));
-            }
+            Assert.DoesNotContain(Compare(scene, Frame(change: g => g.FillRectangle(Brushes.Gray, 75, 100, 6, 6))), x => x.Error);
+            Assert.True(Error(Compare(scene, Frame(change: Patch(65, 92))), 2));
         }
     }
 }

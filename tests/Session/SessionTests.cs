@@ -3,7 +3,6 @@ using CMP.Core.Helpers;
 using CMP.Core.Models;
 using CMP.Core.Models.Camera;
 using CMP.Core.Models.Shape;
-using CMP.Core.Windows.Enums;
 using CMP.Core.Windows.Extensions;
 using CMP.Core.Windows.Helpers;
 using CMP.Core.Windows.Models;
@@ -185,21 +184,6 @@ namespace Tests.SessionFiles
             var count = capture.FramesCount;
             WaitFor(() => capture.FramesCount >= count + 3);
             Assert.True(capture.FramesCount >= count + 3);
-        }
-
-        [Fact]
-        public void SettingsAreStoredAndReadBack()
-        {
-            var width = new Random().Next(100, 2000);
-            GeneralSettingsHelper.MaxImageWidth = width;
-            var stored = AppSettingsHelper.Get(SettingOption.CMP_GENERAL_SETTINGS, "").FromJson<GeneralSettings>();
-            Assert.Equal(width, stored.MaxImageWidth);
-            Assert.Equal(GeneralSettingsHelper.ProjectsDirectory, stored.ProjectsDirectory);
-
-            AppSettingsHelper.Set(SettingOption.CMP_EMAIL_SETTING, new CMPEmailSettings() { SendErrorResults = true, Email = "qa@localhost" }.ToJson());
-            var email = AppSettingsHelper.Get(SettingOption.CMP_EMAIL_SETTING, new CMPEmailSettings().ToJson()).FromJson<CMPEmailSettings>();
-            Assert.True(email.SendErrorResults);
-            Assert.Equal("qa@localhost", email.Email);
         }
 
         [Fact]

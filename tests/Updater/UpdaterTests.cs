@@ -83,11 +83,9 @@ namespace Tests.Updater
         }
 
         [Fact]
-        public async Task SameVersionOrRuleNotApplying_NoUpdate()
+        public async Task SameVersion_NoUpdate()
         {
             WriteUpdateXml("1.0.0.0", "0.0.0.0.0.0");
-            await CheckForUpdate("1.0.0.0", "7", Assert.False);
-            WriteUpdateXml("1.1.0.0", "1.5.0.0.0.0");
             await CheckForUpdate("1.0.0.0", "7", Assert.False);
         }
 

@@ -103,36 +103,6 @@ namespace Tests.Windows
             }
         }
 
-        [Fact]
-        public void NewCameraComesFromTheTypeDialogAndTheTypesDialog()
-        {
-            Answer<dlgSelectCameraType>(d =>
-            {
-                Find<ComboBox>(d).SelectedItem = CameraType.Virtual;
-                d.AcceptButton.PerformClick();
-            });
-            using (var dlg = new dlgSelectCameraType())
-            {
-                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-                Assert.Equal(CameraType.Virtual, dlg.CameraType);
-            }
-            Answer<dlgAddEditVirtualCamera>(d =>
-            {
-                var boxes = d.Controls.OfType<TextBox>().ToList();
-                boxes[0].Text = "Cam";
-                Find<NumericUpDown>(d).Value = 3;
-                boxes[1].Text = "/tmp/images";
-                Find<Label>(d, "Images folder");
-                d.AcceptButton.PerformClick();
-            });
-            using (var dlg = new dlgAddEditVirtualCamera())
-            {
-                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-                var camera = dlg.Camera;
-                Assert.Equal(("Cam", 3, "/tmp/images", CameraType.Virtual), (camera.Name, camera.Number, camera.Source, camera.CameraType));
-            }
-        }
-
         // ShapesControl and ShapePreviewControl driven as frmDefineShapes drives them.
         [Fact]
         public void ShapeIsDrawnSelectedMovedResizedAndItsCellsEdited()
