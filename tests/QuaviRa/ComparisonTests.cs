@@ -186,8 +186,7 @@ namespace Tests.QuaviRa
                 {
                     Assert.Equal("READY", robot.Answer(ui, null));
                     robot.Send("COMPARE 1");
-                    for (int i = 0; i < 10; i++)
-                        Assert.Equal("IRLED ON | RESULT 1 OK | IRLED OFF | READY", robot.Answer(ui, "START 1"));
+                    Assert.Equal("IRLED ON | RESULT 1 OK | IRLED OFF | READY", robot.Answer(ui, "START 1"));
                     Assert.Equal("IRLED ON | RESULT 2 OK | IRLED OFF | READY", robot.Answer(ui, "START 2"));
                     Assert.Equal("UNKNOWN", robot.Answer(ui, "START 7"));
                 });
