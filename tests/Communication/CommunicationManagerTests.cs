@@ -171,6 +171,7 @@ namespace Tests.Communication
             CommunicationManager.Settings.CommunicationMethod = CMPCommunicationMethod.GPIO;
             CommunicationManager.Settings.MoldOverGPIOSettings.CompareRoleNumber = 1;
             Assert.True(CommunicationManager.Start());
+            Assert.Equal(0, Next(CommunicationEventType.GPIOStateChanged).GPIOState);
             Thread.Sleep(200);   // the poll takes its first reading
 
             SetInputs(0xFF);   // bits 3-7 are outputs, so only Start, Robot mode and Alarm show

@@ -294,6 +294,7 @@ namespace CMP.Core.Windows.Communication
             g.GPIO.WritePortValue(g.GPIO.ActivePort, outputs);
             g.BitChanged += Gpio_BitChanged;
             gpio = g;
+            Raise(GPIOState(g));
             return true;
         }
 
