@@ -87,7 +87,9 @@ namespace Tests.QuaviRa
             var general = GeneralSettingsHelper.Settings;
             var communication = CommunicationManager.Settings;
             var roles = CMPSession.Content.ComparisonRoles;
-            int maxCameras = general.MaxCamerasCount, rolesCount = roles.Count;
+            var held = new CMPRole() { Name = "Held role", Number = 92 };
+            CMPSession.Content.ComparisonRoles = roles.Prepend(held).ToList();
+            int maxCameras = general.MaxCamerasCount, rolesCount = roles.Count + 1;
             try
             {
                 using (var frm = new frmSettings())
@@ -109,6 +111,7 @@ namespace Tests.QuaviRa
                     var tab = First<TabPage>(frm, "Roles");
                     First<TabControl>(frm).SelectedTab = tab;
                     Application.DoEvents();
+                    First<TextBox>(tab).Text = "Held renamed";
                     First<Button>(frm, "Add").PerformClick();
                     First<TextBox>(tab).Text = "Settings role";
                     First<NumericUpDown>(tab).Value = 91;
@@ -118,6 +121,8 @@ namespace Tests.QuaviRa
                     First<Button>(frm, "Save").PerformClick();
                     Assert.True(frm.IsDisposed || !frm.Visible);
                 }
+                Assert.Contains(held, CMPSession.Content.ComparisonRoles);
+                Assert.Equal("Held renamed", held.Name);
                 var role = CMPSession.Content.ComparisonRoles.Single(x => x.Name == "Settings role");
                 Assert.Equal(91, role.Number);
                 Assert.Equal(new[] { scene.ID }, role.ScenesIdsToCompare);

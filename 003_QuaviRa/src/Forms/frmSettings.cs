@@ -180,7 +180,16 @@ namespace QuaviRa.Forms
                 gpioSettings.StandbyModePsw = gpioSettings.StandbyModePsw.MD5();
             GeneralSettingsHelper.Settings = generalSettings;
             CommunicationManager.Settings = communicationSettings;
-            Session.Content.ComparisonRoles = roles;
+            // a role that was there before keeps its object (role buttons and ComparisonHelper hold it) and its ComparisonCount
+            Session.Content.ComparisonRoles = roles.Select(x =>
+            {
+                var r = Session.Content.ComparisonRoles.FirstOrDefault(o => o.ID == x.ID) ?? x;
+                r.Name = x.Name;
+                r.Number = x.Number;
+                r.ScenesIdsToCompare = x.ScenesIdsToCompare;
+                r.ShapeResultConverters = x.ShapeResultConverters;
+                return r;
+            }).ToList();
             AppSettingsHelper.Set(SettingOption.CMP_GENERAL_SETTINGS, generalSettings.ToJson());
             AppSettingsHelper.Set(SettingOption.CMP_COMMUNICATION_SETTINGS, communicationSettings.ToJson());
             AppSettingsHelper.Set(SettingOption.CMP_EMAIL_SETTING, emailSettings.ToJson());
