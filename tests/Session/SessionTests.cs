@@ -262,6 +262,7 @@ namespace Tests.SessionFiles
                 Assert.Contains("MAIL FROM:<quavira@localhost>", mail);
                 Assert.Contains("RCPT TO:<qa@localhost>", mail);
                 Assert.Contains("Report.csv", mail);
+                File.WriteAllText(report, "Date,Result\n");
             }
             finally
             {

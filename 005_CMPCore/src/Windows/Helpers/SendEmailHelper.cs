@@ -18,6 +18,7 @@ namespace CMP.Core.Windows.Helpers
             {
                 using (var client = new SmtpClient())
                 using (var message = new MailMessage())
+                using (message.Attachments)
                 {
                     message.To.Add(to);
                     if (!string.IsNullOrEmpty(cc))
