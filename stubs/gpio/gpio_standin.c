@@ -5,7 +5,7 @@
  *  - ITE: the index/data pair at 0x2E/0x2F (GPIO_STANDIN_ITE_ADDR may move it, e.g. to 0x4E, or set 0 for no
  *    ITE chip), chip ID 0x8786 at 0x20/0x21, LDN 7 with GPIO base 0x0A00 at 0x62/0x63, the 0xC0+n and 200+n
  *    registers, and the port data at base + n (direction bits of register 200+n: 1 = output). Ports where
- *    nothing answers read 0.
+ *    nothing answers read 0. GPIO_STANDIN_ITE_OPEN=0 makes the driver refuse to open (as without admin rights).
  *  - Fintek: chip ID 0x1010; port n: output enable 0x80 + 0x10*n, output value +1, pin status +2.
  * Output bits read back as written; input bits come from the file named by GPIO_STANDIN_INPUTS (a decimal
  * byte), read on every port read. Build: gcc -shared -fPIC -o libgpio_standin.so gpio_standin.c
@@ -45,7 +45,8 @@ static int ite_addr(void)
 
 int ITEDrvopen(void)
 {
-    return 1;
+    const char *open = getenv("GPIO_STANDIN_ITE_OPEN");
+    return !open || atoi(open) != 0;
 }
 
 void WriteIoPortByte(int address, unsigned char value)

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -27,6 +28,7 @@ namespace Tests.GPIO
         {
             Environment.SetEnvironmentVariable("GPIO_STANDIN_INPUTS", inputs);
             Environment.SetEnvironmentVariable("GPIO_STANDIN_ITE_ADDR", null);
+            Environment.SetEnvironmentVariable("GPIO_STANDIN_ITE_OPEN", null);
             SetInputs(0);
         }
 
@@ -106,6 +108,22 @@ namespace Tests.GPIO
             SetInputs(6);
             Thread.Sleep(300);
             lock (events) Assert.Equal("GPIO_6/Bit_0 (HIGH);GPIO_6/Bit_0 (LOW);GPIO_6/Bit_1 (HIGH);GPIO_6/Bit_2 (HIGH)", string.Join(";", events));
+        }
+
+        /// <summary>
+        /// An ITE driver that refuses to open (no admin rights) gives no chip, and the next start opens it.
+        /// </summary>
+        [Fact]
+        public void RefusedITEDriverGivesNoChipAndIsOpenedNextTime()
+        {
+            // As in a new process, where the driver has not been opened yet.
+            typeof(GPIOController).Assembly.GetType("GPIOWrapper.Helpers.NativMethods")
+                .GetField("IteDriveOpened", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            StoreType("2");
+            Environment.SetEnvironmentVariable("GPIO_STANDIN_ITE_OPEN", "0");
+            Assert.False(controller.Start());
+            Environment.SetEnvironmentVariable("GPIO_STANDIN_ITE_OPEN", null);
+            Assert.True(controller.Start());
         }
 
         [Theory]

@@ -32,11 +32,10 @@ namespace GPIOWrapper.Helpers
             if (IteDriveOpened) return true;
             try
             {
-                // The bool result is ignored, so only an exception such as a missing DLL makes
-                // this return false.
-                ITEDriveOpen();
-                IteDriveOpened = true;
-                return true;
+                // A driver that refuses to open (e.g. without admin rights) is not remembered as
+                // opened, so the next call tries again.
+                IteDriveOpened = ITEDriveOpen();
+                return IteDriveOpened;
             }
             catch { }
             return false;

@@ -47,10 +47,12 @@ namespace GPIOWrapper.Helpers
             {
                 // If the subkey is missing, key is null and the exception is swallowed, so the
                 // method returns null and the user is prompted.
-                var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\GPIOSettings");
-                var keyValue = key.GetValue("IC_Type");
-                if (keyValue != null && !string.IsNullOrEmpty(keyValue.ToString()) && !string.IsNullOrWhiteSpace(keyValue.ToString()))
-                    return keyValue.ToString();
+                using (var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\GPIOSettings"))
+                {
+                    var keyValue = key.GetValue("IC_Type");
+                    if (keyValue != null && !string.IsNullOrEmpty(keyValue.ToString()) && !string.IsNullOrWhiteSpace(keyValue.ToString()))
+                        return keyValue.ToString();
+                }
             }
             catch (Exception ex)
             {
@@ -62,8 +64,8 @@ namespace GPIOWrapper.Helpers
         {
             try
             {
-                var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\GPIOSettings");
-                key.SetValue("IC_Type", value);
+                using (var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\GPIOSettings"))
+                    key.SetValue("IC_Type", value);
             }
             catch (Exception ex)
             {
@@ -74,10 +76,10 @@ namespace GPIOWrapper.Helpers
         {
             try
             {
-                var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\GPIOSettings", true);
-                // Throws if the key or value is absent; that is swallowed, so clearing twice is
-                // harmless.
-                key.DeleteValue("IC_Type");
+                using (var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\GPIOSettings", true))
+                    // Throws if the key or value is absent; that is swallowed, so clearing twice is
+                    // harmless.
+                    key.DeleteValue("IC_Type");
             }
             catch (Exception ex)
             {

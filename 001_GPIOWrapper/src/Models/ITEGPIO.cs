@@ -29,9 +29,9 @@ namespace GPIOWrapper.Models
         {
             try
             {
-                // The driver must be open before any port access below; a failure is only seen
-                // through the catch leaving IsOpen false.
-                NativMethods.ITE_DriveOpen();
+                // The driver must be open before any port access below; if it is not, IsOpen stays
+                // false.
+                if (!NativMethods.ITE_DriveOpen()) return IsOpen;
                 this.ChipCheck();
                 this.GPIOAddress();
                 // A zero chip ID or a zero GPIO base counts as "no chip found", so Init returns
