@@ -13,6 +13,7 @@ namespace Updater.Busineslogic
         public const string local_version = "local_version";
         public const string local_Extract_folder_path = "local_Extract_folder_path";
         public const string applay_update_value = "applay_update_value";
+        public const string update_public_key = "update_public_key";
         #endregion
 
         #region Method
@@ -33,6 +34,9 @@ namespace Updater.Busineslogic
 
         public static string UpdateValue
         { get { return ConfigurationManager.AppSettings[applay_update_value]; } }
+
+        public static string UpdatePublicKey
+        { get { return ConfigurationManager.AppSettings[update_public_key]; } }
 
         public static string GetSetting(string key)
         { return ConfigurationManager.AppSettings[key]; }

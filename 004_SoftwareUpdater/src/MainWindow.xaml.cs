@@ -86,7 +86,7 @@ namespace SoftwareUpdater
                     if (File.Exists(downloadFilesPath))
                     {
                         lblInfo.Content = "Extracting files...";
-                        ZipFileExtractor.Extract(downloadFilesPath, extractDirectory); 
+                        ZipFileExtractor.Extract(downloadFilesPath, extractDirectory, cfg.UpdatedFilesSignature, AppManager.UpdatePublicKey);
                     }
 
                     AppManager.SetSetting("local_version", cfg.UpdatedVersion);
@@ -138,6 +138,8 @@ namespace SoftwareUpdater
             }
             catch (Exception ex)
             {
+                this.lblInfo.Content = ex.Message;
+                await Task.Delay(1000);
             }
 
             this.Close();

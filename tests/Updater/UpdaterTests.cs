@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Xml;
 using Ionic.Zip;
@@ -55,11 +56,12 @@ namespace Tests.Updater
             Directory.Delete(root, true);
         }
 
-        void WriteUpdateXml(string version, string role)
+        void WriteUpdateXml(string version, string role, string signature = "")
         {
             File.WriteAllText(Path.Combine(root, "update.xml"),
                 "<update><add key=\"updated_version\" value=\"" + version + "\"/>" +
                 "<add key=\"updated_files_path\" value=\"" + url + "update.zip\"/>" +
+                "<add key=\"updated_files_signature\" value=\"" + signature + "\"/>" +
                 "<add key=\"apply_update_role\" value=\"" + role + "\"/></update>");
         }
 
@@ -92,17 +94,36 @@ namespace Tests.Updater
         [Fact]
         public async Task DownloadAndApply_ExtractsZipAndWritesLocalVersion()
         {
+            string zipFile = Path.Combine(root, "update.zip");
             using (ZipFile zip = new ZipFile())
             {
                 zip.AddEntry("QuaviRa.exe", "new program");
                 zip.AddEntry("Lib/a.txt", "new lib");
-                zip.Save(Path.Combine(root, "update.zip"));
+                zip.Save(zipFile);
             }
+            byte[] signedZip = File.ReadAllBytes(zipFile);
             string download = Path.Combine(root, "Downloads", "update.zip");
             string extract = Path.Combine(root, "QuaviRa");
 
-            await FileDownloader.DownloadFile(url + "update.zip", download);
-            ZipFileExtractor.Extract(download, extract);
+            using (RSA key = RSA.Create())
+            {
+                WriteUpdateXml("1.1.0.0", "0.0.0.0.0.0", Convert.ToBase64String(key.SignData(signedZip, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)));
+                XMLManager cfg = await CheckForUpdate("1.0.0.0", "1", Assert.True);
+
+                // An archive other than the signed one is not extracted.
+                using (ZipFile zip = new ZipFile())
+                {
+                    zip.AddEntry("QuaviRa.exe", "other program");
+                    zip.Save(zipFile);
+                }
+                await FileDownloader.DownloadFile(url + "update.zip", download);
+                Assert.Throws<InvalidDataException>(() => ZipFileExtractor.Extract(download, extract, cfg.UpdatedFilesSignature, key.ToXmlString(false)));
+                Assert.False(Directory.Exists(extract));
+
+                File.WriteAllBytes(zipFile, signedZip);
+                await FileDownloader.DownloadFile(url + "update.zip", download);
+                ZipFileExtractor.Extract(download, extract, cfg.UpdatedFilesSignature, key.ToXmlString(false));
+            }
             Assert.Equal("new program", File.ReadAllText(Path.Combine(extract, "QuaviRa.exe")));
             Assert.Equal("new lib", File.ReadAllText(Path.Combine(extract, "Lib", "a.txt")));
 
