@@ -279,6 +279,7 @@ namespace QuaviRa
             timerRefreshMemory.Enabled = false;
             base.OnClosed(e);
             CommunicationManager.CommunicationHandler -= CommunicationManager_CommunicationHandler;
+            DebugLogHelper.LogHandler -= DebugLogHelper_LogHandler;
             Session.SessionLoading -= Session_CamerasLoading;
             Session.SessionLoaded -= Session_CamerasLoaded; 
         }
@@ -594,6 +595,8 @@ namespace QuaviRa
             {
                 using (var im = kvp.Value?.Image)
                 {
+                    // A camera with no frame keeps its scenes' images.
+                    if (im == null) continue;
                     foreach(var scene in kvp.Key.Scenes)
                     {
                         scene.Image = im;

@@ -4,6 +4,7 @@ using CMP.Core.Models.Camera;
 using CMP.Core.Models.Comparison;
 using CMP.Core.Windows.Communication;
 using CMP.Core.Windows.Communication.Enums;
+using CMP.Core.Windows.Enums;
 using CMP.Core.Windows.Helpers;
 using CMP.Core.Windows.Models;
 using CMPSession = CMP.Core.Windows.Session.Session;
@@ -172,27 +173,49 @@ namespace Tests.QuaviRa
 
         /// <summary>
         /// The window the main form opens at start. A COMPARE is the main form's (it leaves the channel free), each START
-        /// is compared and answered (a scene without a frame is not waited for), a number that names no role is unknown,
-        /// and a START that no window takes leaves the channel free for the next window.
+        /// is compared on a frame grabbed after it and answered (a scene without a frame is not waited for, a rule that
+        /// does not parse gives no result), a number that names no role is unknown, and a START that no window takes
+        /// leaves the channel free for the next window.
         /// </summary>
         [Fact]
         public void RobotStartIsComparedAndAnsweredInTheWindow()
         {
             var role = Role(1, true, new CMPSetting());
             Role(2, false, new CMPSetting());
+            var badRule = Role(5, true, new CMPSetting());
+            badRule.ShapeResultConverters.Add(new ShapeResultConverter() { ShapeID = cameras[2].Scenes[0].Shapes[0].ID, RedirectShapeResult = RedirectShapeResult.ForceError, Expression = new ShapeResultExpression() { Text = "750 &" } });
             using (var robot = new Robot())
             {
                 UIQueue.Show(() => new frmComparison(null), ui =>
                 {
                     Assert.Equal("READY", robot.Answer(ui, null));
                     robot.Send("COMPARE 1");
+                    // A rule that does not parse fails the compare, and the window is free again.
+                    Assert.Equal("IRLED ON | IRLED OFF | READY", robot.Answer(ui, "START 5"));
                     Assert.Equal("IRLED ON | RESULT 1 OK | IRLED OFF | READY", robot.Answer(ui, "START 1"));
                     Assert.Equal("IRLED ON | RESULT 2 OK | IRLED OFF | READY", robot.Answer(ui, "START 2"));
                     Assert.Equal("UNKNOWN", robot.Answer(ui, "START 7"));
                 });
                 robot.Send("START 1");
                 UIQueue.Show(() => new frmComparison(role), ui =>
-                    Assert.Equal("IRLED ON | RESULT 1 OK | IRLED OFF | READY", robot.Answer(ui, "START 1")));
+                {
+                    Assert.Equal("IRLED ON | RESULT 1 OK | IRLED OFF | READY", robot.Answer(ui, "START 1"));
+
+                    // A part without the square comes just after a frame and just before START: the compare waits for
+                    // the frame after it.
+                    var capture = CMPSession.CamerasVideoCaptures.Single(x => x.Key == cameras[0]).Value;
+                    var count = capture.FramesCount;
+                    ui.WaitFor(() => capture.FramesCount != count);
+                    var frame = Path.Combine(folders[0], "frame.png");
+                    using (var bitmap = new Bitmap(64, 48, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+                    {
+                        using (var g = Graphics.FromImage(bitmap))
+                            g.Clear(Color.Gray);
+                        bitmap.Save(frame + ".new", System.Drawing.Imaging.ImageFormat.Png);
+                    }
+                    File.Replace(frame + ".new", frame, null);
+                    Assert.StartsWith("IRLED ON | RESULT 1 ERROR", robot.Answer(ui, "START 1"));
+                });
             }
         }
 

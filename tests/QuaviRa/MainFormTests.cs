@@ -135,6 +135,7 @@ namespace Tests.QuaviRa
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             var camera = new Camera() { Name = "Photos camera", Number = 71, CameraType = CameraType.Virtual, Source = folder };
+            var frameless = new Camera() { Name = "No frames camera", Number = 72, CameraType = CameraType.Virtual, Source = Path.Combine(folder, "empty") };
             var settings = GeneralSettingsHelper.Settings;
             try
             {
@@ -143,6 +144,10 @@ namespace Tests.QuaviRa
                 using (var bitmap = Filled(Color.Red))
                     camera.Scenes.Add(new CameraScene("Photos scene", 1, new BitmapImage(bitmap)));
                 CMPSession.AddCamera(camera);
+                Directory.CreateDirectory(frameless.Source);
+                using (var bitmap = Filled(Color.Red))
+                    frameless.Scenes.Add(new CameraScene("Kept scene", 1, new BitmapImage(bitmap)));
+                CMPSession.AddCamera(frameless);
                 settings.AdminPassword = "1234".MD5();
 
                 var asked = false;
@@ -167,6 +172,8 @@ namespace Tests.QuaviRa
 
                 Assert.True(asked);
                 Assert.True(IsFrame(camera.Scenes[0]));
+                // A camera without a frame keeps its scene image.
+                Assert.False(IsFrame(frameless.Scenes[0]));
                 var stored = FileHelper.ReadFileContent("session.cmp", "").FromJson<SessionContent>();
                 Assert.True(IsFrame(stored.Cameras.Single(x => x.Name == "Photos camera").Scenes[0]));
             }
@@ -174,6 +181,7 @@ namespace Tests.QuaviRa
             {
                 settings.AdminPassword = "";
                 CMPSession.DeleteCamera(camera);
+                CMPSession.DeleteCamera(frameless);
                 CMPSession.WriteSession();
                 Directory.Delete(folder, true);
             }

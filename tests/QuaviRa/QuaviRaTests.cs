@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +71,19 @@ namespace Tests.QuaviRa
             {
                 File.Delete(path);
             }
+        }
+
+        /// <summary>
+        /// The rows a report waits for: the file holds the list assigned last, also when a long one came just before.
+        /// </summary>
+        [Fact]
+        public void LogRowsFileHoldsTheLastAssignedRows()
+        {
+            LogRowsHelper.CurrentLogRows = Enumerable.Range(0, 5000).Select(x => Row(DateTime.Now, "Report")).ToList();
+            LogRowsHelper.CurrentLogRows = new List<LogRow>() { Row(DateTime.Now, "Last") };
+            Thread.Sleep(1000);
+            Assert.Equal("Last", FileHelper.ReadFileContent(LogRowsHelper.LOG_FILE, "").FromJson<List<LogRow>>().Single().FileName);
+            LogRowsHelper.CurrentLogRows = null;
         }
 
         /// <summary>

@@ -152,6 +152,13 @@ namespace Tests.SessionFiles
             Assert.Empty(CMPSession.CamerasVideoCaptures);
             Assert.Contains("Renamed", File.ReadAllText(saved));
             Assert.Equal("", File.ReadAllText(newFile));
+
+            // A project whose lists are null opens as an empty one.
+            File.WriteAllText(newFile, "{\"Cameras\":null,\"ComparisonRoles\":null}");
+            WorkingFileHelper.SetFilePath(newFile, true);
+            CMPSession.ReloadSession();
+            Assert.Empty(CMPSession.Content.Cameras);
+            Assert.Empty(CMPSession.Content.ComparisonRoles);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using CMP.Core.Helpers;
 using CMP.Core.Interfaces;
 using CMP.Core.Models.Camera;
 using CMP.Core.Windows.Communication;
@@ -349,34 +350,43 @@ namespace QuaviRa.Forms
                 Enable = true
             });
 
-            ComparisonHelper.Role = role;
-
-            await ComparisonHelper.InitForNewComparison();
-
-            if (ComparisonHelper.RoleCamerasScenes.Count == 0)
+            try
             {
-                labelMessages.Text = "There are no scenes and cameras assigned to this role.".T();
-                await Task.Delay(2000);
-            }
-            else
-            {
-                var marging = 2;
+                ComparisonHelper.Role = role;
 
-                await ComparisonHelper.Compare(
-                    calculateControlSize(marging), marging);
+                await ComparisonHelper.InitForNewComparison();
 
-                // Results are added in key order, so the tile layout does not depend on the order
-                // in which cameras finished.
-                ComparisonHelper.Controls.OrderBy(x => x.Key).ToList().ForEach(x =>
+                if (ComparisonHelper.RoleCamerasScenes.Count == 0)
                 {
-                    flowLayoutPanelResults.Controls.Add(x.Value);
-                    // Lets each tile paint as it is added while this handler keeps the UI thread.
-                    Application.DoEvents();
+                    labelMessages.Text = "There are no scenes and cameras assigned to this role.".T();
+                    await Task.Delay(2000);
+                }
+                else
+                {
+                    var marging = 2;
 
-                }); ;
+                    await ComparisonHelper.Compare(
+                        calculateControlSize(marging), marging);
+
+                    // Results are added in key order, so the tile layout does not depend on the order
+                    // in which cameras finished.
+                    ComparisonHelper.Controls.OrderBy(x => x.Key).ToList().ForEach(x =>
+                    {
+                        flowLayoutPanelResults.Controls.Add(x.Value);
+                        // Lets each tile paint as it is added while this handler keeps the UI thread.
+                        Application.DoEvents();
+
+                    }); ;
 
 
-                await ComparisonHelper.EndComparsion(generatedBy);
+                    await ComparisonHelper.EndComparsion(generatedBy);
+                }
+            }
+            catch (Exception ex)
+            {
+                // A failed compare (e.g. a converter's expression that does not parse) is logged,
+                // and the IR LED, the buttons and the communication layer are released below.
+                DebugLogHelper.LogException(ex);
             }
             CommunicationManager.Send(new IRLedSendData()
             {

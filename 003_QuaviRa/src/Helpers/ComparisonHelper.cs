@@ -152,14 +152,15 @@ namespace QuaviRa.Helpers
                     if (cameraCapture != null)
                     {
                         int oldFrameRate = cameraCapture.FramesCount;
+                        int rounds = 0;
                         do
                         {
                             // Reading Image and disposing it at once throws the frame away; the
-                            // loop keeps discarding frames so the comparison works on a frame
-                            // grabbed after this point.
+                            // loop keeps discarding frames until one grabbed after this point is
+                            // there, or for 100 rounds when the camera gives none (paused, no images).
                             using (cameraCapture.Image) { }
                             await Task.Delay(5);
-                        } while (Math.Abs(cameraCapture.FramesCount - oldFrameRate) == 5);
+                        } while (cameraCapture.FramesCount == oldFrameRate && ++rounds < 100);
                     }
                 }
             }
@@ -202,8 +203,9 @@ namespace QuaviRa.Helpers
             {
                 OnProcessIterationChanged();
 
-                // Only the last try's results survive; earlier tries are discarded here without
-                // being disposed.
+                // Only the last try's results survive; earlier tries are disposed here with their
+                // images.
+                ScenesComparisonResults.ForEach(x => { x.BigImage?.Dispose(); x.Image?.Dispose(); x.TrainImage?.Dispose(); x.Dispose(); });
                 ScenesComparisonResults.Clear();
                 var comparingScenesCount = 0;
 

@@ -32,18 +32,22 @@ namespace QuaviRa.Helpers
             }
         }
 
+        private static Task saving = Task.CompletedTask;
+
         /// <summary>
-        /// Fire-and-forget: the write runs on a pool thread and the setter returns before it
-        /// finishes; a failed write is silently dropped.
+        /// Fire-and-forget: the rows are serialized at once, the write runs on a pool thread after
+        /// the writes of earlier assignments, and the setter returns before it finishes; a failed
+        /// write is silently dropped.
         /// </summary>
         private static async void SaveLogRows(List<LogRow> currentLogRows)
         {
             try
             {
-                await Task.Run(() =>
+                var json = currentLogRows.ToJson();
+                await (saving = saving.ContinueWith(t =>
                 {
-                    FileHelper.WriteFileContent(LOG_FILE, currentLogRows.ToJson());
-                });
+                    FileHelper.WriteFileContent(LOG_FILE, json);
+                }));
             }
             catch { }
         }
