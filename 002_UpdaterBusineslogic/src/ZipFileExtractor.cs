@@ -8,8 +8,8 @@ namespace Updater.Busineslogic
     public class ZipFileExtractor
     {
         /// <summary>
-        /// Extracts nothing unless signature (base64, RSA PKCS#1 v1.5 over SHA-256) is fromFile's, made with the
-        /// private key of publicKey (RSAKeyValue XML); then it throws.
+        /// Throws, and extracts nothing, unless signature (base64, RSA PKCS#1 v1.5 over SHA-256) is fromFile's, made
+        /// with the private key of publicKey (RSAKeyValue XML).
         /// </summary>
         public static void Extract(string fromFile, string toDirectory, string signature, string publicKey)
         {
