@@ -129,7 +129,7 @@ namespace Tests.Updater
 
             // AppManager.SetSetting's write (it needs an entry assembly, which the test host lacks) on a copy of 004's App.config
             string config = Path.Combine(root, "SoftwareUpdater.exe.config");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../004_SoftwareUpdater/App.config"), config);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../SoftwareUpdater/App.config"), config);
             XMLHelper helper = new XMLHelper(config, false);
             helper.SetValue2(null, AppManager.local_version, "1.1.0.0");
             helper.Save();
