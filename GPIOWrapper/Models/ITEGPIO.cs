@@ -45,14 +45,14 @@ namespace GPIOWrapper.Models
 
         public int Read(int address)
         {
-            return (int)NativMethods.ITE_ReadIoPortByte(address);
+            return NativMethods.ITE_ReadIoPortByte(address);
         }
 
         public int ReadPortInputValue(GPIOPort port)
         {
             // Port registers sit one byte apart from the LDN 7 base, e.g. base 0x0A00 and GPIO_6
             // give 0x0A06.
-            int addr = (int)this.GPIO_addr + (int)port;
+            int addr = this.GPIO_addr + (int)port;
             return this.Read(addr);
         }
 
@@ -85,45 +85,43 @@ namespace GPIOWrapper.Models
 
         public void WritePortValue(GPIOPort port, int value)
         {
-            int addr = (int)this.GPIO_addr + (int)port;
+            int addr = this.GPIO_addr + (int)port;
             this.Write(addr, value);
         }
 
         private void EnterPnp()
         {
             // The fourth key byte depends on the port pair: 0x55 at 0x2E, 170 at 0x4E.
-            int num = (this.Base_addr == 0x2E) ? 0x55 : 170;
+            int fourthKeyByte = (this.Base_addr == 0x2E) ? 0x55 : 170;
             // This byte sequence must be sent before configuration registers can be reached, so
             // every config access calls EnterPnp first.
             this.Write(this.Base_addr, 0x87);
             this.Write(this.Base_addr, 1);
             this.Write(this.Base_addr, 0x55);
-            this.Write(this.Base_addr, num);
+            this.Write(this.Base_addr, fourthKeyByte);
         }
 
         private void Get_LDN_BaseAddr(int LDN_Input, out int MSB, out int LSB)
         {
-            int base_Addr = this.Base_addr;
             this.EnterPnp();
-            this.Write(base_Addr, 7);
-            this.Write(base_Addr + 1, LDN_Input);
+            this.Write(this.Base_addr, 7);
+            this.Write(this.Base_addr + 1, LDN_Input);
             // Registers 0x62/0x63 hold the high and low byte of the selected device's base
             // address.
-            this.Write(base_Addr, 0x62);
-            MSB = this.Read(base_Addr + 1);
-            this.Write(base_Addr, 0x63);
-            LSB = this.Read(base_Addr + 1);
+            this.Write(this.Base_addr, 0x62);
+            MSB = this.Read(this.Base_addr + 1);
+            this.Write(this.Base_addr, 0x63);
+            LSB = this.Read(this.Base_addr + 1);
         }
 
         private void Get_ChipID(out int MSB, out int LSB)
         {
-            int bAdr = this.Base_addr;
             this.EnterPnp();
             // Registers 0x20/0x21 hold the chip ID high and low byte.
-            this.Write(bAdr, 0x20);
-            MSB = this.Read(bAdr + 1);
-            this.Write(bAdr, 0x21);
-            LSB = this.Read(bAdr + 1);
+            this.Write(this.Base_addr, 0x20);
+            MSB = this.Read(this.Base_addr + 1);
+            this.Write(this.Base_addr, 0x21);
+            LSB = this.Read(this.Base_addr + 1);
         }
 
         private void ChipCheck()
