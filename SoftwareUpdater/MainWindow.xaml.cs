@@ -63,9 +63,9 @@ namespace SoftwareUpdater
                 lblInfo.Content = "LOADING...";
                 await Task.Delay(1000);
 
-                HttpFileReader fileManager = new HttpFileReader(AppManager.HttpUpdateXMLFilePath);
+                HttpFileReader fileReader = new HttpFileReader(AppManager.HttpUpdateXMLFilePath);
 
-                var fileData = await fileManager.ReadFileContent();
+                var fileData = await fileReader.ReadFileContent();
                 XMLManager cfg = new XMLManager(fileData, true);
 
                 RoleManager roleManager = new RoleManager()
@@ -89,7 +89,7 @@ namespace SoftwareUpdater
                         ZipFileExtractor.Extract(downloadFilesPath, extractDirectory, cfg.UpdatedFilesSignature, AppManager.UpdatePublicKey);
                     }
 
-                    AppManager.SetSetting("local_version", cfg.UpdatedVersion);
+                    AppManager.SetSetting(AppManager.local_version, cfg.UpdatedVersion);
 
                     try
                     {
