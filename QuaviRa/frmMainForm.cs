@@ -411,7 +411,6 @@ namespace QuaviRa
         {
             WorkingFileHelper.SetFilePath(filePath, true);
             Session.ReloadSession();            
-            var ss = Session.Content;
         }
         /// <summary>
         /// With no working file yet, saving becomes Save As, so the user picks a path first.
