@@ -376,7 +376,7 @@ namespace QuaviRa.Forms
                         // Lets each tile paint as it is added while this handler keeps the UI thread.
                         Application.DoEvents();
 
-                    }); ;
+                    });
 
 
                     await ComparisonHelper.EndComparsion(generatedBy);
@@ -405,16 +405,16 @@ namespace QuaviRa.Forms
         {
 
             Size parentSize = flowLayoutPanelResults.Size;
-            // diff is the number of rows, floor(sqrt(count)); cols is count divided by rows,
+            // rows is floor(sqrt(count)); cols is count divided by rows,
             // rounded up. For 5 scenes: rows 2, cols 3, and in a 522x415 panel with margin 2 each
             // tile is 522/3-4 = 170 by 415/2-4 = 203. This is only called after CompareRole has
             // checked that count is above zero, because a zero count would divide by zero.
-            var diff = (int)Math.Sqrt(ComparisonHelper.RoleCamerasScenes.Count);
+            var rows = (int)Math.Sqrt(ComparisonHelper.RoleCamerasScenes.Count);
             // Rounds up, so any leftover tiles get one extra column instead of spilling into a row
             // that has no height.
-            var cols = (ComparisonHelper.RoleCamerasScenes.Count / diff) + (ComparisonHelper.RoleCamerasScenes.Count % diff > 0 ? 1 : 0);//this is number of columns
+            var cols = (ComparisonHelper.RoleCamerasScenes.Count / rows) + (ComparisonHelper.RoleCamerasScenes.Count % rows > 0 ? 1 : 0);//this is number of columns
 
-            return new Size(parentSize.Width / cols - controlMarging * 2, parentSize.Height / diff - controlMarging * 2);
+            return new Size(parentSize.Width / cols - controlMarging * 2, parentSize.Height / rows - controlMarging * 2);
         }
 
         private void gpioPortPanel1_BitClicked(object sender, BitEventArgs e)
@@ -559,8 +559,7 @@ namespace QuaviRa.Forms
         private void chkStandbyMode_CheckedChanged(object sender, EventArgs e)
         {
             // By the time this handler runs, Checked already holds the value the user just chose.
-            // Despite its name, oldValue is that requested state.
-            bool oldValue = chkStandbyMode.Checked;
+            bool requestedStandby = chkStandbyMode.Checked;
 
             string value = dlgGetValue.GetValue("Stand By Mode".T(), "Enter the password".T()
                 , "", true);
@@ -572,13 +571,13 @@ namespace QuaviRa.Forms
                 // Reverts the click without re-entering this handler. Without the detach, the
                 // revert would prompt for the password a second time.
                 chkStandbyMode.CheckedChanged -= chkStandbyMode_CheckedChanged;
-                chkStandbyMode.Checked = !oldValue;
+                chkStandbyMode.Checked = !requestedStandby;
                 chkStandbyMode.CheckedChanged += chkStandbyMode_CheckedChanged;
                 dlgMessageBox.ShowMessage("Invalid password".T());
                 return;
             }
 
-            if (oldValue)
+            if (requestedStandby)
             {
                 chkStandbyMode.Text = "Stand By Mode Is Active".T();
             }
@@ -587,19 +586,19 @@ namespace QuaviRa.Forms
                 chkStandbyMode.Text = "Stand By Mode".T();
             }
 
-            var checkoutLogData = oldValue ? "Enter to stand by mode".T() : "Exit from stand by mode".T();
+            var logText = requestedStandby ? "Enter to stand by mode".T() : "Exit from stand by mode".T();
 
             CSVFileLogHelper.WriteLog(new LogRow()
             {
                 Date = DateTime.Now,
                 ComparisonCount = 0,
-                FileName = checkoutLogData,
-                ComparisonRoleName = checkoutLogData,
+                FileName = logText,
+                ComparisonRoleName = logText,
                 GenerateBy = LogGeneratedBy.UI,
-                CamerasNumbersNames = checkoutLogData,
-                CamerasScenesNumbersNames = checkoutLogData,
+                CamerasNumbersNames = logText,
+                CamerasScenesNumbersNames = logText,
                 ComparisonResult = "",
-                ErrorShapesNumbersNames = checkoutLogData
+                ErrorShapesNumbersNames = logText
             });
 
             // The device is told only after the password check and the log entry, so a refused
