@@ -734,10 +734,10 @@ namespace QuaviRa.Forms
       if (shapesControl.SelectedShape == null)
         return;
 
-      var r = Scene?.Shapes?.SingleOrDefault(x => x.ID == s.ID);
-      r.Columns = s.Columns;
-      r.Rows = s.Rows;
-      r.DeletedCells = s.DeletedCells;
+      var sceneShape = Scene?.Shapes?.SingleOrDefault(x => x.ID == s.ID);
+      sceneShape.Columns = s.Columns;
+      sceneShape.Rows = s.Rows;
+      sceneShape.DeletedCells = s.DeletedCells;
     }
 
     private void btnRotationShapes_Click(object sender, EventArgs e)

@@ -140,9 +140,9 @@ namespace QuaviRa.Helpers
         {
             // Negative delays are clamped to zero, and the delay is counted in 50 ms steps, so 120
             // ms gives 2 steps (100 ms) and anything under 50 ms takes the no-delay path.
-            Int32 delyMs = Math.Max(0, CommunicationManager.Settings.GetDelayBeforeCompareRole(Role.Number));
-            Int32 dely = delyMs / 50;
-            if (dely == 0)
+            Int32 delayMs = Math.Max(0, CommunicationManager.Settings.GetDelayBeforeCompareRole(Role.Number));
+            Int32 delaySteps = delayMs / 50;
+            if (delaySteps == 0)
             {
                 // بدون تاخیر – ورودی تازه می‌خواهیم
                 foreach (var roleScene in RoleCamerasScenes)
@@ -151,7 +151,7 @@ namespace QuaviRa.Helpers
                     var cameraCapture = CMPSession.CamerasVideoCaptures?.SingleOrDefault(y => y.Key == camera).Value;
                     if (cameraCapture != null)
                     {
-                        int oldFrameRate = cameraCapture.FramesCount;
+                        int oldFramesCount = cameraCapture.FramesCount;
                         int rounds = 0;
                         do
                         {
@@ -160,16 +160,16 @@ namespace QuaviRa.Helpers
                             // there, or for 100 rounds when the camera gives none (paused, no images).
                             using (cameraCapture.Image) { }
                             await Task.Delay(5);
-                        } while (cameraCapture.FramesCount == oldFrameRate && ++rounds < 100);
+                        } while (cameraCapture.FramesCount == oldFramesCount && ++rounds < 100);
                     }
                 }
             }
             else
             {
-                int oldFrameRate = 0;
+                int step = 0;
                 // Each 50 ms step discards the current frame of every camera, so the last frame
                 // read before comparing is at most one step old; 200 ms gives 4 rounds.
-                while (oldFrameRate < dely)
+                while (step < delaySteps)
                 {
                     foreach (var roleScene in RoleCamerasScenes)
                     {
@@ -181,7 +181,7 @@ namespace QuaviRa.Helpers
                         }
                     }
                     await Task.Delay(50);
-                    oldFrameRate++;
+                    step++;
                 }
             }
         }
@@ -436,11 +436,11 @@ namespace QuaviRa.Helpers
                     if (GeneralSettingsHelper.ShowTrainDialogAtProductionMode)
                     {
                         var dlg = new dlgCheckTrainShapesWhenError();
-                        var re = dlg.ShowDialog();
+                        var dialogResult = dlg.ShowDialog();
                         var trainShapes = dlg.TrainErrorShapes;
                         // Pressing OK clears the error for this run even when training was not
                         // chosen, so the run is counted, sent and logged as Ok.
-                        if (re == DialogResult.OK)
+                        if (dialogResult == DialogResult.OK)
                         {
                             if (trainShapes)
                             {
@@ -469,7 +469,7 @@ namespace QuaviRa.Helpers
                 ErrorShapes = ErrorShapesResults,
             });
 
-            var trueText = IsGeneralError ? "Error".T() : "Ok".T();
+            var resultText = IsGeneralError ? "Error".T() : "Ok".T();
             var logRow = new LogRow()
             {
                 Date = DateTime.Now,
@@ -479,7 +479,7 @@ namespace QuaviRa.Helpers
                 CamerasNumbersNames = String.Join("| ", RoleCamerasScenes?.Select(x => x.Key?.ToString())),
                 CamerasScenesNumbersNames = String.Join("| ", RoleCamerasScenes?.Select(x => x.Value?.ToString())),
                 GenerateBy = generatedBy,
-                ComparisonResult = descreption.IsEmpty() ? trueText : "(" + descreption + ") " + trueText,
+                ComparisonResult = descreption.IsEmpty() ? resultText : "(" + descreption + ") " + resultText,
                 ErrorShapesNumbersNames = String.Join("| ", ErrorShapesResults.Select(se => string.Format("{0}-{1}", se.ShapeNumber, se.ShapeName))),
             };
 
